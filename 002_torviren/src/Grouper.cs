@@ -8,7 +8,7 @@
  * remembers the case so that the log can be recomputed later.
  */
 using System.Text;
-using Scheme;
+using scheme;
 
 namespace torviren;
 

@@ -1,0 +1,20 @@
+namespace scheme {
+    public class PrimitiveMul : Primitive
+    {
+        public override string Name()
+        {
+            return "*";
+        }
+
+        public override string Info()
+        {
+            return "(" + Name() + " n ...): returns the product of the numbers";
+        }
+
+        public override object Apply(SourcePos pos, object[] arguments)
+        {
+            CheckArgs(pos, arguments, 0, -1);
+            return arguments.Length == 0 ? 1L : Arith.Fold(Name(), arguments, Arith.Mul);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace scheme {
+    public class PrimitiveNumgreaterequal : Primitive
+    {
+        public override string Name()
+        {
+            return ">=";
+        }
+
+        public override string Info()
+        {
+            return "(" + Name() + " n1 n2 ...): #t when the numbers are non-increasing";
+        }
+
+        public override object Apply(SourcePos pos, object[] arguments)
+        {
+            CheckArgs(pos, arguments, 1, -1);
+            return Arith.Chain(Name(), arguments, c => c >= 0);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace scheme {
+    public class PrimitiveNumless : Primitive
+    {
+        public override string Name()
+        {
+            return "<";
+        }
+
+        public override string Info()
+        {
+            return "(" + Name() + " n1 n2 ...): #t when the numbers are increasing";
+        }
+
+        public override object Apply(SourcePos pos, object[] arguments)
+        {
+            CheckArgs(pos, arguments, 1, -1);
+            return Arith.Chain(Name(), arguments, c => c < 0);
+        }
+    }
+}
