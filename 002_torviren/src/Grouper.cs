@@ -291,7 +291,7 @@ public class Grouper
         slScm = sl.scmSource;
         slVersionStr = SlVersionOf(sl);
         BuildCfg();
-        lic.Check(Version.GetMajor(), bereich!.Value, def);
+        lic.Check(Version.GetMajor(), bereich, def);
     }
 
     /// <summary>
