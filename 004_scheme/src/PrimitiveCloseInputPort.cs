@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " port): closes the input port";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("close-input-port: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            Value.AsInputPort(arguments[0]).Close();
+            return new Values();
         }
     }
 }

@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " port): flushes and closes the output port";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("close-output-port: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            Value.AsOutputPort(arguments[0]).Close();
+            return new Values();
         }
     }
 }

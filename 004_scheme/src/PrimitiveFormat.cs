@@ -15,12 +15,17 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " dest fmt arg...): fmt with ~a (display), ~s (write), ~% (newline), ~~ filled in; dest #f returns the string, #t writes to *output-port*, else to the port dest";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("format: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, -1);
+            string s = SchemeError.Format(Io.S(arguments[1]), arguments[2..]);
+            if (arguments[0] is false)
+                return s.ToCharArray();
+            Value.AsOutputPort(arguments[0] is true ? globals.Resolve("*output-port*") : arguments[0]).Write(s);
+            return new Values();
         }
     }
 }

@@ -8,12 +8,15 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " port): the text written so far to a port from open-output-string";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("get-output-string: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            if (Value.AsOutputPort(arguments[0]) is StringWriter w)
+                return w.ToString().ToCharArray();
+            throw new SchemeError("not a string port: ~s", arguments);
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Text;
+
 namespace scheme {
     public class PrimitiveGetToken : Primitive
     {
@@ -15,12 +17,24 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " port?): the next token from port or *input-port*: a string, a number or symbol (letters, digits, _ and .), else one punctuation char; the eof object at the end";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("get-token: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 1);
+            var port = Io.In(globals, arguments, 0);
+            while (port.Peek() >= 0 && char.IsWhiteSpace((char)port.Peek()))
+                port.Read();
+            if (port.Peek() == '"')
+                return new Parser(port).Read();
+            var sb = new StringBuilder();
+            for (int c = port.Peek(); c >= 0 && (char.IsLetterOrDigit((char)c) || c == '_' || c == '.'); c = port.Peek())
+                sb.Append((char)port.Read());
+            if (sb.Length > 0)
+                return Parser.Atom(sb.ToString());
+            int p = port.Read();
+            return p < 0 ? Value.EOF : (char)p;
         }
     }
 }

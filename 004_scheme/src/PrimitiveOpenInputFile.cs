@@ -1,3 +1,5 @@
+using System.Text;
+
 namespace scheme {
     public class PrimitiveOpenInputFile : Primitive
     {
@@ -8,12 +10,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path): an input port reading the UTF-8 file";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("open-input-file: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            string path = Io.S(arguments[0]);
+            return new TextStream(new StreamReader(path, Encoding.UTF8), path);
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s): an input port reading the string s";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("open-input-string: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return new TextStream(new StringReader(Io.S(arguments[0])), "{string}");
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Text;
+
 namespace scheme {
     public class PrimitiveOpenOutputFile : Primitive
     {
@@ -8,12 +10,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path append?): an output port writing the file as UTF-8, appending when append is #t";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("open-output-file: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            return new StreamWriter(Io.S(arguments[0]), arguments.Length > 1 && Value.IsTrue(arguments[1]), new UTF8Encoding(false));
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + "): an output port collecting a string for get-output-string";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("open-output-string: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 0);
+            return new StringWriter();
         }
     }
 }

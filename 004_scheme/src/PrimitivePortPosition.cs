@@ -15,12 +15,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " port?): the number of chars read from port or *input-port*";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("port-position: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 1);
+            return Io.In(globals, arguments, 0).position;
         }
     }
 }

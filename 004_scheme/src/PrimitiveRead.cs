@@ -15,12 +15,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " port?): the next datum from port or *input-port*, the eof object at the end";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("read: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 1);
+            return new Parser(Io.In(globals, arguments, 0)).Read();
         }
     }
 }

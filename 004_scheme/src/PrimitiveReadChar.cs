@@ -15,12 +15,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " port?): the next char from port or *input-port*, the eof object at the end";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("read-char: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 1);
+            int c = Io.In(globals, arguments, 0).Read();
+            return c < 0 ? Value.EOF : (char)c;
         }
     }
 }

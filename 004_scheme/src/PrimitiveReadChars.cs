@@ -1,3 +1,5 @@
+using System.Text;
+
 namespace scheme {
     public class PrimitiveReadChars : Primitive
     {
@@ -15,12 +17,17 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " n port?): a string of the next n chars (fewer at the end) from port or *input-port*, the eof object at the end";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("read-chars: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            var port = Io.In(globals, arguments, 1);
+            var sb = new StringBuilder();
+            for (long n = Value.AsInteger(arguments[0]); n > 0 && port.Peek() >= 0; --n)
+                sb.Append((char)port.Read());
+            return sb.Length == 0 && port.Peek() < 0 ? Value.EOF : sb.ToString().ToCharArray();
         }
     }
 }

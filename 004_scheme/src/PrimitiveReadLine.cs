@@ -15,12 +15,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " port?): the next line without its end from port or *input-port*, the eof object at the end";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("read-line: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 1);
+            return Io.In(globals, arguments, 0).ReadLine()?.ToCharArray() ?? Value.EOF;
         }
     }
 }

@@ -15,12 +15,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " c port?): writes the char c to port or *output-port*";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("write-char: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            Io.Out(globals, arguments, 1).Write(Value.AsChar(arguments[0]));
+            return new Values();
         }
     }
 }
