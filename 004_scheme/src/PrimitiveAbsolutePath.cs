@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path): the full path, relative to the current folder";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("absolute-path: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Path.GetFullPath(Io.S(arguments[0])).ToCharArray();
         }
     }
 }

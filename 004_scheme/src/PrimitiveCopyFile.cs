@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " from to): copies the file, replacing to";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("copy-file: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            File.Copy(Io.S(arguments[0]), Io.S(arguments[1]), true);
+            return new Values();
         }
     }
 }

@@ -8,12 +8,15 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path?): the current folder; with path, changes to it first";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("current-directory: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 1);
+            if (arguments.Length > 0)
+                Directory.SetCurrentDirectory(Io.S(arguments[0]));
+            return Directory.GetCurrentDirectory().ToCharArray();
         }
     }
 }

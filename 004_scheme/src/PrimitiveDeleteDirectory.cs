@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path recursive?): deletes the folder, which must be empty unless recursive is #t";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("delete-directory: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            Directory.Delete(Io.S(arguments[0]), arguments.Length > 1 && Value.IsTrue(arguments[1]));
+            return new Values();
         }
     }
 }

@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path): deletes the file";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("delete-file: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            File.Delete(Io.ExistingFile(arguments[0]));
+            return new Values();
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path): #t when the folder exists";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("directory-exists?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Directory.Exists(Io.S(arguments[0]));
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path pattern?): the sorted full paths of the files in the folder matching pattern (default *)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("directory-files: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            return Io.Paths(Directory.GetFiles(Io.S(arguments[0]), arguments.Length > 1 ? Io.S(arguments[1]) : "*"));
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path): the folder part of the path, \"\" when it has none";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("directory-name: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return (Path.GetDirectoryName(Io.S(arguments[0])) ?? "").ToCharArray();
         }
     }
 }

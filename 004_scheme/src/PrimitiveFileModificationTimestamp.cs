@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path): when the file was last written, in seconds since 1970 as a real";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("file-modification-timestamp: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return (File.GetLastWriteTimeUtc(Io.ExistingFile(arguments[0])) - DateTime.UnixEpoch).TotalSeconds;
         }
     }
 }

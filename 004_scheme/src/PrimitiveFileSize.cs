@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path): the size of the file in bytes";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("file-size: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return new FileInfo(Io.ExistingFile(arguments[0])).Length;
         }
     }
 }

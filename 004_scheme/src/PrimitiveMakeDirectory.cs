@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path): creates the folder and any missing parent";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("make-directory: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            Directory.CreateDirectory(Io.S(arguments[0]));
+            return new Values();
         }
     }
 }

@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path): the path without . and .. parts, with this system's separators; a relative path stays relative";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("normalized-path: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            string path = Io.S(arguments[0]).Replace('\\', '/').Replace('/', Path.DirectorySeparatorChar);
+            return (Path.IsPathRooted(path) ? Path.GetFullPath(path) : Path.GetRelativePath(".", path)).ToCharArray();
         }
     }
 }

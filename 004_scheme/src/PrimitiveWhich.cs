@@ -8,12 +8,19 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " program): the full path of program in the folders of PATH (on Windows also with the PATHEXT endings), else #f";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("which: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            string name = Io.S(arguments[0]);
+            var ends = OperatingSystem.IsWindows() ? (";" + Environment.GetEnvironmentVariable("PATHEXT")).Split(';') : new[] { "" };
+            foreach (string dir in (Environment.GetEnvironmentVariable("PATH") ?? "").Split(Path.PathSeparator, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string end in ends)
+                    if (File.Exists(Path.Combine(dir, name + end)))
+                        return Path.GetFullPath(Path.Combine(dir, name + end)).ToCharArray();
+            return Value.F;
         }
     }
 }
