@@ -8,12 +8,15 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " file key default?): the value of key in the key=value properties file, else default or #f";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("get-property: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 3);
+            string key = Io.S(arguments[1]);
+            var entry = Io.Properties(arguments[0]).FirstOrDefault(p => p[0] == key);
+            return entry != null ? entry[1].ToCharArray() : arguments.Length > 2 ? arguments[2] : Value.F;
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " file): the entries of the key=value properties file as an alist of (key . value) strings";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("get-property-list: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Pair.List(Io.Properties(arguments[0]).Select(p => (object)new Pair(p[0].ToCharArray(), p[1].ToCharArray())).ToArray());
         }
     }
 }

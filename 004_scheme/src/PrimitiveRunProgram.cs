@@ -1,3 +1,5 @@
+using System.Diagnostics;
+
 namespace scheme {
     public class PrimitiveRunProgram : Primitive
     {
@@ -15,12 +17,21 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " program arg...): runs program with the string arguments, copies its standard output to *output-port* and returns its exit code";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("run-program: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, -1);
+            var info = new ProcessStartInfo(Io.S(arguments[0])) { RedirectStandardOutput = true };
+            foreach (object a in arguments[1..])
+                info.ArgumentList.Add(Io.S(a));
+            using var process = Process.Start(info);
+            var port = Io.Out(globals, arguments, arguments.Length);
+            for (string line; (line = process.StandardOutput.ReadLine()) != null;)
+                port.WriteLine(line);
+            process.WaitForExit();
+            return (long)process.ExitCode;
         }
     }
 }

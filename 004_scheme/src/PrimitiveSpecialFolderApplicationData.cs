@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + "): the user's application-data folder";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("special-folder-application-data: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 0);
+            return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).ToCharArray();
         }
     }
 }

@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s): the seconds from 1970-01-01 to the yyyymmdd[hh] or dd.mm.yyyy date s, #f when s is no such date";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string->date-seconds: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            TimeSpan? t = Io.Date(arguments[0]);
+            return t.HasValue ? (long)t.Value.TotalSeconds : Value.F;
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + "): the name of this computer";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("sys-machine-name: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 0);
+            return Environment.MachineName.ToCharArray();
         }
     }
 }

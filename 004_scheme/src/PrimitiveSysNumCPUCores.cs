@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + "): the number of processors";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("sys-num-cpu-cores: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 0);
+            return (long)Environment.ProcessorCount;
         }
     }
 }

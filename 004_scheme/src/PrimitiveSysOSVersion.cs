@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + "): the name and version of the operating system";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("sys-os-version: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 0);
+            return Environment.OSVersion.VersionString.ToCharArray();
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + "): \"windows\", \"macos\", \"linux\" or \"unix\"";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("sys-platform: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 0);
+            return (OperatingSystem.IsWindows() ? "windows" : OperatingSystem.IsMacOS() ? "macos" : OperatingSystem.IsLinux() ? "linux" : "unix").ToCharArray();
         }
     }
 }

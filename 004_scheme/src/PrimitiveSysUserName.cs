@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + "): the name of the user running the program";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("sys-user-name: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 0);
+            return Environment.UserName.ToCharArray();
         }
     }
 }

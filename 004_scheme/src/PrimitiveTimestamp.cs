@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + "): the time in seconds since 1970-01-01 UTC as a real";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("timestamp: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 0);
+            return (DateTime.UtcNow - DateTime.UnixEpoch).TotalSeconds;
         }
     }
 }

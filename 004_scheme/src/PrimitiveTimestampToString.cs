@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace scheme {
     public class PrimitiveTimestampToString : Primitive
     {
@@ -8,12 +10,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " seconds format?): the local time of a timestamp as text, by default yyyy-MM-dd HH:mm:ss (a .NET date format)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("timestamp->string: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            var time = DateTime.UnixEpoch.AddSeconds(Value.AsReal(arguments[0])).ToLocalTime();
+            return time.ToString(arguments.Length > 1 ? Io.S(arguments[1]) : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture).ToCharArray();
         }
     }
 }
