@@ -1,0 +1,10 @@
+(import (torviren cli))
+(define fs (input-files))
+(define (pick k) (filter (lambda (f) (eq? (car f) k)) fs))
+(define (gr l) (length (filter (lambda (c) (and (> (string-length (cget c "burnr")) 0) (string->date-days (cget c "austritt")) (assoc "diagnose" (cdr c)))) l)))
+(define data (map (lambda (f) (cons f (read-file f))) (pick 'data)))
+(for-each (lambda (d) (say "data " (base-name (cdar d)) " " (length (cdr d)) " " (gr (cdr d)))) data)
+(for-each (lambda (f) (say "augment " (base-name (cdr f)) " " (length (read-file f)))) (pick 'augment))
+(for-each (lambda (f) (say "convert " (base-name (cdr f)))) (pick 'xml))
+(say "total " (length (cases)) " " (gr (cases)))
+0

@@ -1,0 +1,6 @@
+(import (torviren grouper) (torviren cli))
+(define res (group-all (load-cases) (make-cfg '())))
+(define bad (filter (lambda (x) (pair? (codes (cdr x)))) res))
+(for-each (lambda (x) (say (car (car x)) " " (string-join (codes (cdr x)) " "))) bad)
+(say "total " (length res) " " (length bad))
+(if (pair? (filter (lambda (x) (e-code? (cdr x))) bad)) 1 0)
