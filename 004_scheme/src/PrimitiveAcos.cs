@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x): the arc cosine of x (radians)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("acos: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Math.Acos(Value.AsReal(arguments[0]));
         }
     }
 }

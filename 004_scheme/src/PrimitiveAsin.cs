@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x): the arc sine of x (radians)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("asin: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Math.Asin(Value.AsReal(arguments[0]));
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " v): #t when v is #t or #f";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("boolean?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Value.IsBoolean(arguments[0]);
         }
     }
 }

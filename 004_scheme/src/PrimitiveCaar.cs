@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x): (car (car x))";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("caar: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return PrimHelp.Car(PrimHelp.Car(arguments[0]));
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x): (car (cdr x))";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("cadr: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return PrimHelp.Car(PrimHelp.P(arguments[0]).cdr);
         }
     }
 }

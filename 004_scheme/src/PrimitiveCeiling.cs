@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x): the smallest integer not below x; an exact x stays exact, an inexact one inexact";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("ceiling: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return PrimHelp.Round(arguments[0], Math.Ceiling);
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " c1 c2 ...): #t when the characters are non-decreasing by code";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("char<=?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, -1);
+            return PrimHelp.Chars(arguments, c => c <= 0);
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " c): the code of the character c";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("char->integer: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return (long)Value.AsChar(arguments[0]);
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " c): the upper-case form of the character c";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("char-upcase: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return char.ToUpperInvariant(Value.AsChar(arguments[0]));
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " c): #t when the character c is white space";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("char-whitespace?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return char.IsWhiteSpace(Value.AsChar(arguments[0]));
         }
     }
 }

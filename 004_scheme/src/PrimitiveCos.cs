@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x): the cosine of x (radians)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("cos: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Math.Cos(Value.AsReal(arguments[0]));
         }
     }
 }

@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " dict): removes every key from dict";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("dict-clear: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            Value.AsDict(arguments[0]).Clear();
+            return new Values();
         }
     }
 }

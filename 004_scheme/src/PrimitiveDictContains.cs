@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " dict key): #t when dict holds key";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("dict-contains: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            return Value.AsDict(arguments[0]).ContainsKey(arguments[1]);
         }
     }
 }

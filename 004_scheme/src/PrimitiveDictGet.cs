@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " dict key [default]): the value of key in dict, else default (or #f)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("dict-get: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 3);
+            return Value.AsDict(arguments[0]).TryGetValue(arguments[1], out object v) ? v : arguments.Length > 2 ? arguments[2] : Value.F;
         }
     }
 }

@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " dict key value): binds key to value in dict";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("dict-put: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 3, 3);
+            Value.AsDict(arguments[0])[arguments[1]] = arguments[2];
+            return new Values();
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " dict): the number of keys in dict";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("dict-size: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return (long)Value.AsDict(arguments[0]).Count;
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " dict): the list of the values of dict";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("dict-values: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Pair.List(Value.AsDict(arguments[0]).Values.ToArray());
         }
     }
 }

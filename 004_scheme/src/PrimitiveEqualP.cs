@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " a b): #t when a and b are eqv?, or strings, lists or vectors of equal? contents";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("equal?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            return Value.Equal(arguments[0], arguments[1]);
         }
     }
 }

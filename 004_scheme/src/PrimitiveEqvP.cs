@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " a b): #t when a and b are the same object, or equal numbers or chars of one exactness";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("eqv?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            return Value.Eqv(arguments[0], arguments[1]);
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " n): #t when the number n is exact (an integer)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("exact?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Arith.Num(arguments[0], Name()) is long;
         }
     }
 }

@@ -8,12 +8,17 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " [code]): flushes the output and ends the process with code (default 0; #t 0, #f 1)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("exit: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 1);
+            object c = arguments.Length > 0 ? arguments[0] : 0L;
+            Console.Out.Flush();
+            Console.Error.Flush();
+            Environment.Exit(c is bool b ? (b ? 0 : 1) : (int)Value.AsInteger(c));
+            return new Values();
         }
     }
 }

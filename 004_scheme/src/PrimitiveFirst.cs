@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " list): the first element of list";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("first: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return PrimHelp.Car(arguments[0]);
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + "): a new symbol, unlike any other";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("gensym: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 0);
+            return Compiler.Gensym();
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " v): #t when v is an integer, exact or inexact";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("integer?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return arguments[0] is long || arguments[0] is double d && double.IsInteger(d);
         }
     }
 }

@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " n): the character with code n (0 to 65535)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("integer->char: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            long n = Value.AsInteger(arguments[0]);
+            return n >= 0 && n <= char.MaxValue ? (char)n : throw new SchemeError("no character code: ~a", arguments);
         }
     }
 }

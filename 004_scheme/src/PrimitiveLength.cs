@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " list): the number of elements of list";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("length: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return (long)Value.AsPair(arguments[0]).Length();
         }
     }
 }

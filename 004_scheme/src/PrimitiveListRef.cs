@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " list k): the element at index k of list";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("list-ref: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            long k = Value.AsInteger(arguments[1]);
+            return Value.AsPair(arguments[0]).Nth(k >= 0 && k <= int.MaxValue ? (int)k : throw new SchemeError("bad index: ~a", new object[] { k }));
         }
     }
 }

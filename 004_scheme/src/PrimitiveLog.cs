@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x [base]): the natural logarithm of x, or its logarithm to base";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("log: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            double x = Value.AsReal(arguments[0]);
+            return arguments.Length == 1 ? Math.Log(x) : Math.Log(x, Value.AsReal(arguments[1]));
         }
     }
 }

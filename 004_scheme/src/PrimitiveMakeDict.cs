@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + "): a new empty dictionary; keys compare as equal? does";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("make-dict: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 0);
+            return new Dictionary<object, object>(Value.EqualComparer.Instance);
         }
     }
 }

@@ -8,12 +8,15 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " n [c]): a new string of n characters c (default space)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("make-string: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            var s = new char[Value.AsInteger(arguments[0])];
+            Array.Fill(s, arguments.Length > 1 ? Value.AsChar(arguments[1]) : ' ');
+            return s;
         }
     }
 }

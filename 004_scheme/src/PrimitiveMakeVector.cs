@@ -8,12 +8,15 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " n [fill]): a new vector of n elements fill (default #f)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("make-vector: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            var v = new object[Value.AsInteger(arguments[0])];
+            Array.Fill(v, arguments.Length > 1 ? arguments[1] : Value.F);
+            return v;
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x list): the first tail of list whose car is equal? to x, else #f";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("member: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            return PrimHelp.Mem(arguments, Value.Equal);
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " n): the text of the number n as display prints it";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("number->string: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Printer.Print(Arith.Num(arguments[0], Name()), false).ToCharArray();
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " v): #t when v is a primitive";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("primitive?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Value.IsPrimitive(arguments[0]);
         }
     }
 }

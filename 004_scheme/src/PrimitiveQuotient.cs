@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " a b): the integer quotient of a by b, truncated toward zero";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("quotient: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            long a = Value.AsInteger(arguments[0]), b = PrimHelp.Divisor(arguments[1]);
+            return a / b;
         }
     }
 }

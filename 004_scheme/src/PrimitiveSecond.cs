@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " list): the second element of list";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("second: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return PrimHelp.Car(PrimHelp.P(arguments[0]).cdr);
         }
     }
 }

@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " pair v): makes v the cdr of pair";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("set-cdr!: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            PrimHelp.P(arguments[0]).cdr = arguments[1];
+            return new Values();
         }
     }
 }

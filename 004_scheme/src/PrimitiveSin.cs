@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x): the sine of x (radians)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("sin: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Math.Sin(Value.AsReal(arguments[0]));
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x ...): a new string of the characters (or display texts) x";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, -1);
+            return string.Concat(arguments.Select(x => Printer.Print(x, false))).ToCharArray();
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s ...): a new string joining the strings (or chars, symbols) s";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string-append: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, -1);
+            return string.Concat(arguments.Select(PrimHelp.Str)).ToCharArray();
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s): a new string with the characters of s";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string-copy: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Value.AsString(arguments[0]).Clone();
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s1 s2 ...): #t when the strings are equal (ordinal order)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string=?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, -1);
+            return PrimHelp.Strings(arguments, c => c == 0);
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " list [sep]): the display texts of the elements of list joined with sep (a string or char, default none)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string-join: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            return string.Join(arguments.Length > 1 ? PrimHelp.Str(arguments[1]) : "", Value.AsPair(arguments[0]).ToList().Select(x => Printer.Print(x, false))).ToCharArray();
         }
     }
 }

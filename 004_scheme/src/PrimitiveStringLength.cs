@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s): the number of characters of s";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string-length: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return (long)Value.AsString(arguments[0]).Length;
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s k): the character at index k of s";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string-ref: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            return Value.AsString(arguments[0])[Value.AsInteger(arguments[1])];
         }
     }
 }

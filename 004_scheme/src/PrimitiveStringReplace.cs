@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s old new): a new string: s with every old replaced by new (strings or chars)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string-replace: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 3, 3);
+            return new string(Value.AsString(arguments[0])).Replace(PrimHelp.Str(arguments[1]), PrimHelp.Str(arguments[2])).ToCharArray();
         }
     }
 }

@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s k c): puts the character c at index k of s";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string-set!: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 3, 3);
+            Value.AsString(arguments[0])[Value.AsInteger(arguments[1])] = Value.AsChar(arguments[2]);
+            return new Values();
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s sep): the list of the parts of s between the separators sep (a string or char)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string-split: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            return PrimHelp.Strs(PrimHelp.Split(arguments));
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " sym prefix): #t when the name of sym starts with prefix (a string or symbol)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("symbol-starts-with?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            return Value.AsSymbol(arguments[0]).StartsWith(PrimHelp.Str(arguments[1]), StringComparison.Ordinal);
         }
     }
 }

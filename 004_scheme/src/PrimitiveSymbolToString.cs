@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " sym): a new string holding the name of sym";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("symbol->string: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Value.AsSymbol(arguments[0]).ToCharArray();
         }
     }
 }

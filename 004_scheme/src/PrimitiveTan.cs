@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x): the tangent of x (radians)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("tan: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Math.Tan(Value.AsReal(arguments[0]));
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " x ...): a new vector of the arguments";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("vector: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, -1);
+            return arguments.Clone();
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " v): the number of elements of the vector v";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("vector-length: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return (long)Value.AsVector(arguments[0]).Length;
         }
     }
 }

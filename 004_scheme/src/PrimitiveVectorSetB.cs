@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " v k x): puts x at index k of the vector v";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("vector-set!: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 3, 3);
+            Value.AsVector(arguments[0])[Value.AsInteger(arguments[1])] = arguments[2];
+            return new Values();
         }
     }
 }
