@@ -15,12 +15,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " symbol): #t when symbol has a global value";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("bound?: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return globals.IsBound(Value.AsSymbol(arguments[0]));
         }
     }
 }

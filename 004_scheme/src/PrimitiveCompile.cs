@@ -1,11 +1,8 @@
 namespace scheme {
     public class PrimitiveCompile : Primitive
     {
-        private Globals globals;
-
         public PrimitiveCompile(Globals globals)
         {
-            this.globals = globals;
         }
 
         public override string Name()
@@ -15,12 +12,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " form): a lambda of no arguments running the compiled form";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("compile: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return new Compiler().CompileTop(arguments[0]);
         }
     }
 }

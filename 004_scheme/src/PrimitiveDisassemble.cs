@@ -15,12 +15,23 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " fn port?): writes the instructions of the lambda fn, one a line with its index, those of inner lambdas indented, to port or *output-port*";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("disassemble: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            Write(Value.AsLambda(arguments[0]), Io.Out(globals, arguments, 1), "");
+            return new Values();
+        }
+
+        private static void Write(Lambda fn, TextWriter port, string indent)
+        {
+            for (int i = 0; i < fn.code.Count; ++i) {
+                port.WriteLine(indent + i + "\t" + fn.code[i]);
+                if (fn.code[i].arg1 is Lambda inner)
+                    Write(inner, port, indent + "    ");
+            }
         }
     }
 }

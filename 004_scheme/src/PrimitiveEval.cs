@@ -15,12 +15,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " form env?): evaluates form in the global environment (env is ignored)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("eval: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 2);
+            return new Scheme(globals).Eval(arguments[0]);
         }
     }
 }

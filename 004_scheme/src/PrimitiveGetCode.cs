@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " fn): the instructions of the lambda fn as a list";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("get-code: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Pair.List(Value.AsLambda(arguments[0]).code.ToArray<object>());
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " instr): operand 1 of the instruction, #f when it has none";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("instruction-arg1: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Io.Instr(arguments[0]).arg1 switch { null => Value.F, int i => (long)i, var v => v };
         }
     }
 }

@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " instr): operand 2 of the instruction, #f when it has none";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("instruction-arg2: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Io.Instr(arguments[0]).arg2 switch { null => Value.F, int i => (long)i, var v => v };
         }
     }
 }

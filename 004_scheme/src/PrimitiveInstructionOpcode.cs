@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " instr): the opcode of the instruction as a symbol";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("instruction-opcode: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Value.Intern(Io.Instr(arguments[0]).opcode.ToString());
         }
     }
 }

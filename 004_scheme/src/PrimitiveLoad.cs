@@ -15,12 +15,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " path): evaluates the Scheme file, each time it is called; the value of its last form";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("load: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return new Scheme(globals).EvalFile(Io.ExistingFile(arguments[0]));
         }
     }
 }

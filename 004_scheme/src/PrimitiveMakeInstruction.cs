@@ -8,12 +8,15 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " opcode arg1? arg2?): an instruction; opcode is a symbol naming an Opcode, integer operands of all but CONST become int";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("make-instruction: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 3);
+            var op = Enum.Parse<Opcode>(Value.AsSymbol(arguments[0]), true);
+            object Arg(int i) => i >= arguments.Length ? null : op != Opcode.CONST && arguments[i] is long l ? (int)l : arguments[i];
+            return new Instruction(op, Arg(1), Arg(2));
         }
     }
 }

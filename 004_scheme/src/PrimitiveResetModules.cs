@@ -15,12 +15,15 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + "): forgets the loaded modules, so that require loads them again";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("reset-modules: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 0, 0);
+            globals.ResetModules();
+            globals.Bind("*modules*", Value.NIL);
+            return new Values();
         }
     }
 }

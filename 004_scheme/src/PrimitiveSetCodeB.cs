@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " fn instructions): replaces the code of the lambda fn by the list of instructions";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("set-code!: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            Value.AsLambda(arguments[0]).code = Value.AsPair(arguments[1]).ToList().Select(Io.Instr).ToList();
+            return new Values();
         }
     }
 }
