@@ -8,12 +8,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s): the UTF-8 bytes of the string s as a native byte array";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("get-bytes: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return new NativeValue(Io.Bytes(Value.AsString(arguments[0])));
         }
     }
 }

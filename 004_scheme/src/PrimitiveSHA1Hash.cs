@@ -1,3 +1,5 @@
+using System.Security.Cryptography;
+
 namespace scheme {
     public class PrimitiveSHA1Hash : Primitive
     {
@@ -8,12 +10,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s): the SHA-1 hash of a string (its UTF-8 bytes) or of bytes, as lower-case hex";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("sha1-hash: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return Convert.ToHexStringLower(SHA1.HashData(Io.Bytes(arguments[0]))).ToCharArray();
         }
     }
 }
