@@ -18,9 +18,8 @@ namespace scheme {
             return File.Exists(path) ? path : throw new SchemeError("file not found: ~s", new[] { o });
         }
 
-        public static Pair List(IEnumerable<string> items) => Pair.List(items.Select(s => (object)s.ToCharArray()).ToArray());
-
-        public static Pair Paths(IEnumerable<string> paths) => List(paths.Select(Path.GetFullPath).Order(StringComparer.Ordinal));
+        public static Pair Paths(IEnumerable<string> paths) =>
+            Pair.List(paths.Select(Path.GetFullPath).Order(StringComparer.Ordinal).Select(p => (object)p.ToCharArray()).ToArray());
 
         // The key=value lines of a properties file, trimmed; blank lines and # or ! comments skipped.
         public static IEnumerable<string[]> Properties(object file) =>

@@ -15,7 +15,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " fn port?): writes the instructions of the lambda fn, one a line with its index, those of inner lambdas indented, to port or *output-port*";
+            return "(" + Name() + " fn port?): writes the numbered instructions of lambda fn and its inner lambdas to port or *output-port*";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

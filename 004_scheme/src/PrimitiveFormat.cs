@@ -15,7 +15,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " dest fmt arg...): fmt with ~a (display), ~s (write), ~% (newline), ~~ filled in; dest #f returns the string, #t writes to *output-port*, else to the port dest";
+            return "(" + Name() + " dest fmt arg...): fmt with ~a ~s ~% ~~ filled in; dest #f gives the string, #t writes to *output-port*, else to port dest";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

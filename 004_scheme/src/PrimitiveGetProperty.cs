@@ -8,7 +8,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " file key default?): the value of key in the key=value properties file, else default or #f";
+            return "(" + Name() + " file key default?): the value of key in a key=value file, else default or #f";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

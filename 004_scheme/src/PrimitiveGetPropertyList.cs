@@ -8,7 +8,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " file): the entries of the key=value properties file as an alist of (key . value) strings";
+            return "(" + Name() + " file): the alist of (key . value) strings of a key=value file";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

@@ -17,7 +17,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " port?): the next token from port or *input-port*: a string, a number or symbol (letters, digits, _ and .), else one punctuation char; the eof object at the end";
+            return "(" + Name() + " port?): next token of port or *input-port*: string, number, symbol (letters, digits, _ .) or punctuation char; eof at the end";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

@@ -15,7 +15,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " path): evaluates the Scheme file, each time it is called; the value of its last form";
+            return "(" + Name() + " path): evaluates the file each time; the value of its last form";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

@@ -8,7 +8,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " opcode arg1? arg2?): an instruction; opcode is a symbol naming an Opcode, integer operands of all but CONST become int";
+            return "(" + Name() + " opcode arg1? arg2?): an instruction, opcode a symbol naming an Opcode";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

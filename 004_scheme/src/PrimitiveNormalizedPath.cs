@@ -8,7 +8,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " path): the path without . and .. parts, with this system's separators; a relative path stays relative";
+            return "(" + Name() + " path): the path without . and .. parts; a relative path stays relative";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

@@ -15,7 +15,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " port?): the next char from port or *input-port*, the eof object at the end";
+            return "(" + Name() + " port?): the next char of port or *input-port*; eof at the end";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

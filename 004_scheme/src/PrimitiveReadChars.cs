@@ -17,7 +17,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " n port?): a string of the next n chars (fewer at the end) from port or *input-port*, the eof object at the end";
+            return "(" + Name() + " n port?): the next n chars of port or *input-port* as a string; eof at the end";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

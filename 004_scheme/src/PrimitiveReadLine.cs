@@ -15,7 +15,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " port?): the next line without its end from port or *input-port*, the eof object at the end";
+            return "(" + Name() + " port?): the next line of port or *input-port* without its end; eof at the end";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

@@ -17,7 +17,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " program arg...): runs program with the string arguments, copies its standard output to *output-port* and returns its exit code";
+            return "(" + Name() + " program arg...): runs program, copies its output to *output-port*, returns its exit code";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

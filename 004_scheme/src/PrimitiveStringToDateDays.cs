@@ -8,7 +8,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " s): the days from 1970-01-01 to the yyyymmdd[hh] or dd.mm.yyyy date s, #f when s is no such date";
+            return "(" + Name() + " s): days since 1970-01-01 of the yyyymmdd[hh] or dd.mm.yyyy date s, else #f";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

@@ -10,7 +10,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " seconds format?): the local time of a timestamp as text, by default yyyy-MM-dd HH:mm:ss (a .NET date format)";
+            return "(" + Name() + " seconds format?): the local time as text (.NET format, default yyyy-MM-dd HH:mm:ss)";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)

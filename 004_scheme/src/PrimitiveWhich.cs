@@ -8,7 +8,7 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " program): the full path of program in the folders of PATH (on Windows also with the PATHEXT endings), else #f";
+            return "(" + Name() + " program): the full path of program in PATH (on Windows with PATHEXT endings), else #f";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
