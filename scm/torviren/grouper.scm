@@ -1,0 +1,1 @@
+(define (group-and-flatten cmds cfg) '())
