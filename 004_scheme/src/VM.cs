@@ -175,7 +175,7 @@ namespace scheme {
             try {
                 return prim.Apply(pos, args);
             } catch (SchemeError e) {
-                if (e.Message.StartsWith(prim.Name()))
+                if (e.Message.StartsWith(prim.Name()) || prim is PrimitiveError)
                     throw;
                 var named = new SchemeError(prim.Name() + ": ~a", new object[] { e.Message.ToCharArray() });
                 named.stack.AddRange(e.stack);
