@@ -101,7 +101,7 @@ namespace tests {
         public void Others()
         {
             Check("(list (lambda? car) (lambda? (lambda () 1)) (primitive? car) (eq? (gensym) (gensym)) (symbol? (gensym)))", "(#f #t #t #f #t)");
-            Assert.Equal("error: bad 1 \"x\"", Assert.Throws<SchemeError>(() => Run("(error \"bad\" 1 \"x\")")).Message);
+            Assert.Equal("bad 1 \"x\"", Assert.Throws<SchemeError>(() => Run("(error \"bad\" 1 \"x\")")).Message);
             Fails("(exit \"a\")", "exit");
         }
     }
