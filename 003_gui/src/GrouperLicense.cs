@@ -6,13 +6,10 @@ using System.Linq.Expressions;
 
 namespace gui;
 
-public enum GrouperLicenseType { Nullversion, Demolizenz, Testlizenz, Entwicklerlizenz, Vollversion }
-public enum GrouperLicenseModule { SIA477, Vermogen }
-
 public class GrouperLicense
 {
     private int version = 0;
-    private GrouperLicenseType type = GrouperLicenseType.Nullversion;
+    private GrouperLicenseType type;
     private DateTime created;
     private byte[] key = Encoding.UTF8.GetBytes("LICENSE-KEY-PLACEHOLDER");
 

@@ -15,7 +15,7 @@ namespace gui.Resources;
 /// Typed accessor for localized UI strings. Falls back to the key itself when
 /// no translation is found.
 /// </summary>
-public static class Strings
+public static partial class Strings
 {
     /// <summary>
     /// Static readonly, so one manager keeps the per-culture resource sets it loads for the life of
