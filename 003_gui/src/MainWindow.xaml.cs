@@ -10,30 +10,25 @@ namespace gui;
 
 public partial class MainWindow : Window
 {
-    private static readonly string Bin = AppContext.BaseDirectory;
-    private static readonly string Defs = Path.GetFullPath(Path.Combine(Bin, "..", "defs"));
-    private static readonly string LicDir = Path.Combine(
-        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "torviren");
-    private static readonly Regex DefName = new(@"^([APR])_(\d{4})_(\d+)(?:_(.+))?-def\.scm$");
-    private static readonly string[] Splits = { "none", "burnr", "burnr+plz", "kanton", "kanton+burnr",
-        "kanton+burnr+plz", "kanton+plz", "kanton+kuerzel", "kanton+name", "plz", "kuerzel", "name",
-        "wohnkanton", "burnr+wohnkanton", "name+wohnkanton", "kuerzel+wohnkanton" };
-
-    private GrouperLicense lic;
-    private string folder, err = "";
-    private List<Match> defs = new();
-    private readonly List<string> slFiles = new();
-    private Process proc;
-    private bool cancelled, done;
+    static readonly string Bin = AppContext.BaseDirectory, Defs = Path.GetFullPath(Path.Combine(Bin, "..", "defs")),
+        LicDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "torviren");
+    static readonly Regex DefName = new(@"^([APR])_(\d{4})_(\d+)(_(.+))?-def\.scm$");
+    static readonly string[] Splits = { "none", "burnr", "burnr+plz", "kanton", "kanton+burnr", "kanton+burnr+plz",
+        "kanton+plz", "kanton+kuerzel", "kanton+name", "plz", "kuerzel", "name", "wohnkanton", "burnr+wohnkanton",
+        "name+wohnkanton", "kuerzel+wohnkanton" };
+    GrouperLicense lic;
+    string folder, err = "";
+    List<Match> defs = new();
+    string[] slFiles = Array.Empty<string>();
+    Process proc;
+    bool cancelled, done;
 
     public MainWindow()
     {
         InitializeComponent();
-        split.ItemsSource = new[] { Strings.SplitNone, Strings.SplitBurnr, Strings.SplitBurnrPlz,
-            Strings.SplitKanton, Strings.SplitKantonBurnr, Strings.SplitKantonBurnrPlz, Strings.SplitKantonPlz,
-            Strings.SplitKantonKuerzel, Strings.SplitKantonName, Strings.SplitPlz, Strings.SplitKuerzel,
-            Strings.SplitName, Strings.SplitWohnkanton, Strings.SplitBurnrWohnkanton,
-            Strings.SplitNameWohnkanton, Strings.SplitKuerzelWohnkanton };
+        // kanton+burnr shows SplitKantonBurnr.
+        split.ItemsSource = Splits.Select(v => Strings.Get("Split"
+            + string.Concat(v.Split('+').Select(f => char.ToUpper(f[0]) + f[1..])))).ToList();
         split.SelectedIndex = 0;
         status.Text = Strings.StatusReady;
         FillReleases();
@@ -42,14 +37,14 @@ public partial class MainWindow : Window
         Loaded += (_, _) => { if (lic == null) Msg(Strings.MsgNoLicense); };
     }
 
-    // Bereich and licence module share their numbers: Akutsomatik 0, Rehabilitation 1, Psychiatrie 2.
-    private Bereich Bereich => bReha.IsChecked == true ? Bereich.Rehabilitation
+    // Its number is that of its licence module too.
+    Bereich Bereich => bReha.IsChecked == true ? Bereich.Rehabilitation
         : bPsy.IsChecked == true ? Bereich.Psychiatrie : Bereich.Akutsomatik;
 
-    private static string ReleaseId(Match m) =>
-        m.Groups[1].Value + "_" + m.Groups[2].Value + (m.Groups[4].Success ? "_" + m.Groups[4].Value : "");
+    // A_2025_3_X-def.scm is release A_2025_X, A_2025_3-def.scm is A_2025.
+    static string ReleaseId(Match m) => m.Groups[1].Value + "_" + m.Groups[2].Value + m.Groups[4].Value;
 
-    private void FillReleases()
+    void FillReleases()
     {
         string b = "ARP"[(int)Bereich].ToString();
         defs = (Directory.Exists(Defs) ? Directory.GetFiles(Defs, "*-def.scm") : Array.Empty<string>())
@@ -58,46 +53,44 @@ public partial class MainWindow : Window
         release.SelectedIndex = defs.Count > 0 ? 0 : -1;
     }
 
-    private void OnBereich(object sender, RoutedEventArgs e)
+    void OnBereich(object sender, RoutedEventArgs e)
     {
         if (IsLoaded) FillReleases();
     }
 
-    private void OnRelease(object sender, RoutedEventArgs e)
-    {
-        var rel = release.SelectedItem as string;
-        defFile.Text = defs.Where(m => ReleaseId(m) == rel).OrderByDescending(m => int.Parse(m.Groups[3].Value))
-            .Select(m => m.Value).FirstOrDefault() ?? "";
-    }
+    // The definition torvirencli takes for the release: its newest number.
+    void OnRelease(object sender, RoutedEventArgs e) => defFile.Text = defs
+        .Where(m => ReleaseId(m) == release.SelectedItem as string)
+        .OrderByDescending(m => int.Parse(m.Groups[3].Value)).FirstOrDefault()?.Value ?? "";
 
-    private void LoadLicense()
+    void LoadLicense()
     {
         string f = Directory.Exists(LicDir) ? Directory.GetFiles(LicDir, "license*.txt").FirstOrDefault() : null;
         try { lic = f == null ? null : new GrouperLicense(f); }
-        catch (Exception) { lic = null; }
+        catch { lic = null; }
         licensee.Text = lic?.GetLicensee() ?? "";
     }
 
-    // The message that forbids grouping this year and Bereich, or null when the licence allows it.
-    private string LicenseProblem(int year)
+    // Why the licence forbids grouping the chosen release and Bereich, null when it allows it.
+    string LicenseProblem()
     {
         if (lic == null)
             return Strings.MsgNoLicense;
         if (!lic.IsModuleValid((GrouperLicenseModule)(int)Bereich))
             return Strings.MsgLicenseInvalid;
-        // As GrouperLicense.Check in torviren: licences up to version 10 count years from 2021 as 10.
-        if (!lic.IsValid(lic.GetVersion() <= 10 ? year - 2021 + 10 : year))
-            return lic.GetLicenseType() == GrouperLicenseType.Entwicklerlizenz
-                && DateTime.Now > lic.GetCreated().AddMonths(3).AddDays(1)
-                ? Strings.MsgLicenseExpired : Strings.MsgLicenseInvalid;
-        return null;
+        // As GrouperLicense.Check in torviren: up to licence version 10, 2021 counts as 10.
+        if (release.SelectedItem is not string r)
+            return null;
+        int year = int.Parse(r.Split('_')[1]);
+        if (lic.IsValid(lic.GetVersion() <= 10 ? year - 2021 + 10 : year))
+            return null;
+        return lic.GetLicenseType() == GrouperLicenseType.Entwicklerlizenz
+            && DateTime.Now > lic.GetCreated().AddMonths(3).AddDays(1) ? Strings.MsgLicenseExpired : Strings.MsgLicenseInvalid;
     }
 
-    private static int Year(string release) => int.Parse(release.Split('_')[1]);
+    void Msg(string text) => MessageBox.Show(this, text, Title);
 
-    private void Msg(string text) => MessageBox.Show(this, text, Title);
-
-    private void OnSelectLicense(object sender, RoutedEventArgs e)
+    void OnSelectLicense(object sender, RoutedEventArgs e)
     {
         var d = new OpenFileDialog { Filter = Strings.DialogLicenseFilter + "|" + Strings.DialogAllFiles };
         if (d.ShowDialog(this) != true)
@@ -117,13 +110,11 @@ public partial class MainWindow : Window
             return;
         }
         LoadLicense();
-        string problem = release.SelectedItem is string rel ? LicenseProblem(Year(rel))
-            : lic == null ? Strings.MsgNoLicense : null;
-        if (problem != null)
+        if (LicenseProblem() is string problem)
             Msg(problem);
     }
 
-    private async void OnSelectData(object sender, RoutedEventArgs e)
+    async void OnSelectData(object sender, RoutedEventArgs e)
     {
         var d = new OpenFolderDialog();
         if (d.ShowDialog(this) != true)
@@ -132,13 +123,12 @@ public partial class MainWindow : Window
         await Analyze(true);
     }
 
-    private static long Num(string s) => long.TryParse(s, out long n) ? n : 0;
+    static long Num(string s) => long.TryParse(s, out long n) ? n : 0;
 
-    private async Task Analyze(bool ask)
+    async Task Analyze(bool ask)
     {
         status.Text = Strings.StatusScanFiles;
-        long dc = 0, dg = 0, ac = 0, tc = 0, tg = 0;
-        int n = 0, a = 0;
+        long dc = 0, dg = 0, ac = 0, tc = 0, tg = 0, n = 0, a = 0;
         var xml = new List<string>();
         int code = await Run(new[] { "--analyze-input", folder }, l =>
         {
@@ -151,87 +141,71 @@ public partial class MainWindow : Window
                 case "total": tc = Num(w[^2]); tg = Num(w[^1]); break;
             }
         });
-        dataCases.Text = $"{dc} ({n})";
-        dataGroupable.Text = dg.ToString();
-        augCases.Text = $"{ac} ({a})";
-        totalCases.Text = tc.ToString();
-        totalGroupable.Text = tg.ToString();
+        (dataCases.Text, dataGroupable.Text, augCases.Text, totalCases.Text, totalGroupable.Text) =
+            ($"{dc} ({n})", $"{dg}", $"{ac} ({a})", $"{tc}", $"{tg}");
         btnConvert.IsEnabled = xml.Count > 0;
         if (code != 0)
         {
             status.Text = err;
             return;
         }
-        status.Text = n == 0 ? Strings.StatusNoDataFiles
-            : $"{Strings.StatusBereit} – {Strings.WordTotal} {tc} {(tc == 1 ? Strings.WordCaseSingularIn : Strings.WordCasePluralIn)} "
-            + $"{n} {(n == 1 ? Strings.WordDataFileSingular : Strings.WordDataFilePlural)}"
+        status.Text = n == 0 ? Strings.StatusNoDataFiles : $"{Strings.StatusBereit} – {Strings.WordTotal} {tc} "
+            + $"{(tc == 1 ? Strings.WordCaseSingularIn : Strings.WordCasePluralIn)} {n} "
+            + (n == 1 ? Strings.WordDataFileSingular : Strings.WordDataFilePlural)
             + (a == 0 ? "" : a == 1 ? " " + Strings.WordAndOneAugmentFile : $" {Strings.WordAnd} {a} {Strings.WordAndAugmentFiles}");
-        // An XML file counts as converted once NAME.csv lies beside it.
+        // An XML file is converted once NAME.csv lies beside it.
         if (ask && xml.Any(x => !File.Exists(Path.Combine(folder, Path.GetFileNameWithoutExtension(x) + ".csv")))
             && MessageBox.Show(this, Strings.MsgFilesNeedConversion, Title, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
             await Convert();
     }
 
-    private async void OnConvert(object sender, RoutedEventArgs e) => await Convert();
+    async void OnConvert(object sender, RoutedEventArgs e) => await Convert();
 
-    private async Task Convert()
+    async Task Convert()
     {
         status.Text = Strings.StatusConvertingFiles;
-        if (await Run(new[] { "--convert-files", "--output-dir", folder, folder }, null) != 0)
-            status.Text = err;
-        else
+        if (await Run(new[] { "--convert-files", "--output-dir", folder, folder }, null) == 0)
             await Analyze(false);
+        else
+            status.Text = err;
     }
 
-    private void OnSlMode(object sender, RoutedEventArgs e)
+    void OnSlMode(object sender, RoutedEventArgs e)
     {
         if (IsLoaded) ShowSl();
     }
 
-    private void ShowSl()
+    void ShowSl()
     {
         slDefs.Text = slNone.IsChecked == true ? Strings.SlModeNone
             : slFilesMode.IsChecked == true ? Strings.SlModeFiles : Strings.SlModeInternal;
         slList.Text = string.Join(", ", slFiles.Select(Path.GetFileName));
     }
 
-    private void OnSelectSl(object sender, RoutedEventArgs e)
+    void OnSelectSl(object sender, RoutedEventArgs e)
     {
         var d = new OpenFileDialog { Multiselect = true, Filter = Strings.DialogAllFiles };
-        if (d.ShowDialog(this) != true)
-            return;
-        slFiles.Clear();
-        slFiles.AddRange(d.FileNames);
-        slFilesMode.IsEnabled = true;
-        slFilesMode.IsChecked = true;
+        if (d.ShowDialog(this) == true)
+            SetSl(d.FileNames);
+    }
+
+    void OnResetSl(object sender, RoutedEventArgs e) => SetSl(Array.Empty<string>());
+
+    void SetSl(string[] files)
+    {
+        slFiles = files;
+        slFilesMode.IsEnabled = files.Length > 0;
+        (files.Length > 0 ? slFilesMode : slInternal).IsChecked = true;
         ShowSl();
     }
 
-    private void OnResetSl(object sender, RoutedEventArgs e)
+    async void OnGroup(object sender, RoutedEventArgs e)
     {
-        slFiles.Clear();
-        slFilesMode.IsEnabled = false;
-        slInternal.IsChecked = true;
-        ShowSl();
-    }
-
-    private async void OnGroup(object sender, RoutedEventArgs e)
-    {
-        if (proc != null)
-            return;
-        if (folder == null)
+        string rel = release.SelectedItem as string, problem = rel == null ? Strings.MsgCfgMissing : LicenseProblem();
+        if (folder == null || problem != null)
         {
-            status.Text = Strings.StatusReady;
-            return;
-        }
-        if (release.SelectedItem is not string rel)
-        {
-            Msg(Strings.MsgCfgMissing);
-            return;
-        }
-        if (LicenseProblem(Year(rel)) is string problem)
-        {
-            Msg(problem);
+            if (folder == null) status.Text = Strings.StatusReady;
+            else Msg(problem);
             return;
         }
         var a = new List<string> { "--release", rel, "--fmt", fmtXlsx.IsChecked == true ? "xlsx" : "csv",
@@ -254,78 +228,62 @@ public partial class MainWindow : Window
         status.Text = Strings.StatusGroupingStarted;
         var clock = Stopwatch.StartNew();
         btnCancel.IsEnabled = true;
-        int code = await Run(a, l => Progress(l, clock.Elapsed));
+        int code = await Run(a, l => Progress(l.Split(' '), clock.Elapsed));
         if (cancelled)
             status.Text = Strings.StatusGroupingCancelled;
         else if (code != 0 && !done)
             status.Text = err;
     }
 
-    private void Progress(string line, TimeSpan time)
+    void Progress(string[] w, TimeSpan time)
     {
-        string[] w = line.Split(' ');
-        string W(int i) => i < w.Length ? w[i] : "";
-        string rest = string.Join(' ', w.Skip(2));
-        switch (w[0])
+        string w1 = w.Length > 1 ? w[1] : "", rest = string.Join(' ', w.Skip(2));
+        status.Text = w[0] switch
         {
-            case "#file":
-                status.Text = string.Format(W(1) == "augment" ? Strings.StatusAugmentFile : Strings.StatusDataFile, rest);
-                break;
-            case "#import":
-                string text = W(1) switch
-                {
-                    "admin" => Strings.StatusImportAdmin, "neu" => Strings.StatusImportNeu,
-                    "diag" => Strings.StatusImportDiag, "beh" => Strings.StatusImportBeh, _ => Strings.StatusImportBew
-                };
-                status.Text = string.Format(text, rest, Strings.WordCasesShort);
-                break;
-            case "#sl":
-                status.Text = slDefs.Text = W(1) switch
-                {
-                    "internal" => Strings.SlUsedInternal, "internal-missing" => Strings.SlUsedInternalMissing,
-                    "none" => Strings.SlUsedNone, _ => string.Format(Strings.SlUsedFile, rest)
-                };
-                break;
-            case "#write":
-                status.Text = string.Format(Strings.StatusWriteFalldaten, W(1), Strings.WordCasesShort);
-                break;
-            case "#archive":
-                status.Text = Strings.StatusArchiving;
-                break;
-            case "#done":
-                done = true;
-                errors.Text = string.Format(Strings.LblErrors, W(2));
-                status.Text = $"{Strings.StatusGroupingFinished}: {W(1)} "
-                    + $"{(W(1) == "1" ? Strings.WordCaseSingular : Strings.WordCasePlural)}, "
-                    + $"{Strings.WordTimeLabel}{Strings.WordTimeColon} {time:hh\\:mm\\:ss}";
-                break;
+            "#file" => string.Format(w1 == "augment" ? Strings.StatusAugmentFile : Strings.StatusDataFile, rest),
+            // admin, neu, diag, beh, bew: StatusImportAdmin …
+            "#import" when w1 != "" => string.Format(Strings.Get("StatusImport" + char.ToUpper(w1[0]) + w1[1..]), rest,
+                Strings.WordCasesShort),
+            "#sl" => slDefs.Text = w1 switch
+            {
+                "internal" => Strings.SlUsedInternal, "internal-missing" => Strings.SlUsedInternalMissing,
+                "none" => Strings.SlUsedNone, _ => string.Format(Strings.SlUsedFile, rest)
+            },
+            "#write" => string.Format(Strings.StatusWriteFalldaten, w1, Strings.WordCasesShort),
+            "#archive" => Strings.StatusArchiving,
+            "#done" => $"{Strings.StatusGroupingFinished}: {w1} {(w1 == "1" ? Strings.WordCaseSingular : Strings.WordCasePlural)}, "
+                + $"{Strings.WordTimeLabel}{Strings.WordTimeColon} {time:hh\\:mm\\:ss}",
+            _ => status.Text
+        };
+        if (w[0] == "#done")
+        {
+            done = true;
+            errors.Text = string.Format(Strings.LblErrors, rest);
         }
     }
 
-    private void OnCancel(object sender, RoutedEventArgs e)
+    void OnCancel(object sender, RoutedEventArgs e)
     {
         if (proc == null)
             return;
         cancelled = true;
         status.Text = Strings.StatusCancelling;
         try { proc.Kill(true); }
-        catch (Exception) { }
+        catch { }
     }
 
-    // Runs torvirencli (beside this exe) and hands each line of its output to onLine; err keeps the
-    // first line of its error output. The window takes no input but BtnCancel meanwhile.
-    private async Task<int> Run(IEnumerable<string> args, Action<string> onLine)
+    // Runs torvirencli (beside this exe), hands each output line to onLine and keeps the first line of
+    // its error output in err. Meanwhile only BtnCancel takes input.
+    async Task<int> Run(IEnumerable<string> args, Action<string> onLine)
     {
         string cli = Path.Combine(Bin, "torvirencli");
         var psi = OperatingSystem.IsWindows() ? new ProcessStartInfo(cli + ".exe")
             : new ProcessStartInfo("dotnet") { ArgumentList = { cli + ".dll" } };
         foreach (string s in args)
             psi.ArgumentList.Add(s);
-        psi.UseShellExecute = false;
-        psi.CreateNoWindow = true;
-        psi.RedirectStandardOutput = psi.RedirectStandardError = true;
+        psi.CreateNoWindow = psi.RedirectStandardOutput = psi.RedirectStandardError = true;
         psi.StandardOutputEncoding = psi.StandardErrorEncoding = Encoding.UTF8;
-        main.IsEnabled = btnGroup.IsEnabled = false;
+        main.IsEnabled = false;
         err = "";
         try
         {
@@ -336,8 +294,7 @@ public partial class MainWindow : Window
             while ((line = await p.StandardOutput.ReadLineAsync()) != null)
                 onLine?.Invoke(line);
             await p.WaitForExitAsync();
-            err = (await errText).Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
-                .FirstOrDefault() ?? "";
+            err = (await errText).Trim().Split('\n')[0].Trim();
             return p.ExitCode;
         }
         catch (Exception ex)
@@ -348,7 +305,7 @@ public partial class MainWindow : Window
         finally
         {
             proc = null;
-            main.IsEnabled = btnGroup.IsEnabled = true;
+            main.IsEnabled = true;
             btnCancel.IsEnabled = false;
         }
     }
