@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " json): closes a reader that open-json-file opened";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("close-json: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            ((IDisposable)Value.AsNativeValue(arguments[0]).value).Dispose();
+            return new Values();
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.IO.Compression;
+
 namespace scheme {
     public class PrimitiveCloseOutputZip : Primitive
     {
@@ -8,12 +10,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " zip): writes and closes a zip that open-output-zip-file opened";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("close-output-zip: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            ((ZipArchive)Value.AsNativeValue(arguments[0]).value).Dispose();
+            return new Values();
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Xml;
+
 namespace scheme {
     public class PrimitiveCloseXml : Primitive
     {
@@ -8,12 +10,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " xml): closes a reader that open-xml-file opened";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("close-xml: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            ((XmlReader)Value.AsNativeValue(arguments[0]).value).Dispose();
+            return new Values();
         }
     }
 }

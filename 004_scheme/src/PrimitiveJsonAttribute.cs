@@ -1,3 +1,5 @@
+using System.Text.Json.Nodes;
+
 namespace scheme {
     public class PrimitiveJsonAttribute : Primitive
     {
@@ -8,12 +10,23 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " obj name): the attribute's value, #f when missing";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("json-attribute: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            var obj = (JsonObject)Value.AsNativeValue(arguments[0]).value;
+            return Get(obj[new string(Value.AsString(arguments[1]))]);
         }
+
+        private static object Get(JsonNode n) => n switch {
+            JsonObject => new NativeValue(n),
+            JsonArray a => Pair.List(a.Select(Get).ToArray()),
+            JsonValue v when v.TryGetValue(out string s) => s.ToCharArray(),
+            JsonValue v when v.TryGetValue(out long l) => l,
+            JsonValue v when v.TryGetValue(out double d) => d,
+            _ => n is JsonValue v && v.TryGetValue(out bool b) ? b : Value.F
+        };
     }
 }

@@ -1,3 +1,5 @@
+using System.Text.Json.Nodes;
+
 namespace scheme {
     public class PrimitiveJsonNextObject : Primitive
     {
@@ -8,12 +10,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " json): the next object of the array, #f at the end";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("json-next-object: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            var it = (IEnumerator<JsonNode>)Value.AsNativeValue(arguments[0]).value;
+            return it.MoveNext() ? new NativeValue(it.Current.AsObject()) : Value.F;
         }
     }
 }

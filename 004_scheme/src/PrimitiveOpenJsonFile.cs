@@ -1,3 +1,5 @@
+using System.Text.Json.Nodes;
+
 namespace scheme {
     public class PrimitiveOpenJsonFile : Primitive
     {
@@ -8,12 +10,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " filename): opens a file holding one array of JSON objects";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("open-json-file: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            string text = File.ReadAllText(new string(Value.AsString(arguments[0])));
+            return new NativeValue(JsonNode.Parse(text).AsArray().GetEnumerator());
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.IO.Compression;
+
 namespace scheme {
     public class PrimitiveOpenOutputZipFile : Primitive
     {
@@ -8,12 +10,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " filename): creates a zip file to add entries to";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("open-output-zip-file: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return new NativeValue(ZipFile.Open(new string(Value.AsString(arguments[0])), ZipArchiveMode.Create));
         }
     }
 }

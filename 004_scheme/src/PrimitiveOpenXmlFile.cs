@@ -1,3 +1,5 @@
+using System.Xml;
+
 namespace scheme {
     public class PrimitiveOpenXmlFile : Primitive
     {
@@ -8,12 +10,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " filename): opens a forward XML reader over a file";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("open-xml-file: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            var settings = new XmlReaderSettings { IgnoreWhitespace = true };
+            return new NativeValue(XmlReader.Create(new string(Value.AsString(arguments[0])), settings));
         }
     }
 }

@@ -7,7 +7,7 @@ namespace scheme {
             return "worksheet-set-column-width";
         }
         public override string Info() {
-            return "(" + Name() + " ws row col width): sets the column width of the specified cell of the worksheet";
+            return "(" + Name() + " ws col width): sets the width of column col, \"auto\" fits it to the contents";
         }
         /// <summary>
         /// Takes three arguments: ws, col and width; there is no row argument.

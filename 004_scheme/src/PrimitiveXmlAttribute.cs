@@ -1,3 +1,5 @@
+using System.Xml;
+
 namespace scheme {
     public class PrimitiveXmlAttribute : Primitive
     {
@@ -8,12 +10,15 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " xml name): the value of an attribute of the node, #f when missing";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("xml-attribute: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            var xml = (XmlReader)Value.AsNativeValue(arguments[0]).value;
+            string value = xml.GetAttribute(new string(Value.AsString(arguments[1])));
+            return value == null ? Value.F : value.ToCharArray();
         }
     }
 }

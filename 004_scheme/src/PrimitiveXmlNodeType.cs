@@ -1,3 +1,6 @@
+using System.Text.RegularExpressions;
+using System.Xml;
+
 namespace scheme {
     public class PrimitiveXmlNodeType : Primitive
     {
@@ -8,12 +11,15 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " xml): the node type as a symbol such as element, end-element, text";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("xml-node-type: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            var xml = (XmlReader)Value.AsNativeValue(arguments[0]).value;
+            string type = xml.NodeType.ToString();
+            return Value.Intern(Regex.Replace(type, "(?<=[a-z])[A-Z]", "-$0").ToLowerInvariant());
         }
     }
 }

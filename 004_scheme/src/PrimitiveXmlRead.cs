@@ -1,3 +1,5 @@
+using System.Xml;
+
 namespace scheme {
     public class PrimitiveXmlRead : Primitive
     {
@@ -8,12 +10,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " xml): advances to the next node, #f at the end";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("xml-read: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return ((XmlReader)Value.AsNativeValue(arguments[0]).value).Read();
         }
     }
 }

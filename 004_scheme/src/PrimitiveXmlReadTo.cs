@@ -1,3 +1,5 @@
+using System.Xml;
+
 namespace scheme {
     public class PrimitiveXmlReadTo : Primitive
     {
@@ -8,12 +10,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " xml name): advances to the next element name, #f when none";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("xml-read-to: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 2, 2);
+            var xml = (XmlReader)Value.AsNativeValue(arguments[0]).value;
+            return xml.ReadToFollowing(new string(Value.AsString(arguments[1])));
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Xml;
+
 namespace scheme {
     public class PrimitiveXmlValue : Primitive
     {
@@ -8,12 +10,13 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " xml): the value of the node";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("xml-value: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            return ((XmlReader)Value.AsNativeValue(arguments[0]).value).Value.ToCharArray();
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.IO.Compression;
+
 namespace scheme {
     public class PrimitiveZipAddBinaryEntry : Primitive
     {
@@ -8,12 +10,17 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " zip name bytes): adds an entry holding bytes";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("zip-add-binary-entry: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 3, 3);
+            var zip = (ZipArchive)Value.AsNativeValue(arguments[0]).value;
+            var entry = zip.CreateEntry(new string(Value.AsString(arguments[1])));
+            using (var s = entry.Open())
+                s.Write((byte[])Value.AsNativeValue(arguments[2]).value);
+            return new Values();
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.IO.Compression;
+
 namespace scheme {
     public class PrimitiveZipAddTextEntry : Primitive
     {
@@ -8,12 +10,17 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " zip name text): adds an entry holding text as UTF-8";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("zip-add-text-entry: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 3, 3);
+            var zip = (ZipArchive)Value.AsNativeValue(arguments[0]).value;
+            var entry = zip.CreateEntry(new string(Value.AsString(arguments[1])));
+            using (var w = new StreamWriter(entry.Open()))
+                w.Write(Value.AsString(arguments[2]));
+            return new Values();
         }
     }
 }
