@@ -1,3 +1,12 @@
 ;; The list procedures that Globals does not bind.
 (define (list . items) items)
 (define call/cc call-with-current-continuation)
+(define (map f l) (if (pair? l) (cons (f (car l)) (map f (cdr l))) '()))
+(define (for-each f l) (if (pair? l) (begin (f (car l)) (for-each f (cdr l)))))
+(define (filter f l) (cond ((not (pair? l)) '()) ((f (car l)) (cons (car l) (filter f (cdr l)))) (else (filter f (cdr l)))))
+(define (reverse l) (let loop ((l l) (r '())) (if (pair? l) (loop (cdr l) (cons (car l) r)) r)))
+(define (assq k l) (cond ((not (pair? l)) #f) ((eq? k (caar l)) (car l)) (else (assq k (cdr l)))))
+(define (assoc k l) (cond ((not (pair? l)) #f) ((equal? k (caar l)) (car l)) (else (assoc k (cdr l)))))
+(define (list-tail l k) (if (> k 0) (list-tail (cdr l) (- k 1)) l))
+(define (cddr x) (cdr (cdr x)))
+(define (caddr x) (car (cddr x)))

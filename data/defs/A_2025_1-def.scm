@@ -1,0 +1,7 @@
+(def-version A_2025)
+(base-version A_2025)
+(lg "BP")
+(lg "URO1.1" (chop "60.5") (mfzs 10) (mfzo 5))
+(lg "URO1" (diag "N20" "N13") (chop "56"))
+(lg "HER1" (diag "I21") (chop "36") (mfzs 5))
+(lg "GER" (quer) (diag "Z74"))

@@ -1,0 +1,2 @@
+(("10001" "USZ" "Universitaetsspital Zuerich")
+ ("10002" "KSW" "Kantonsspital Winterthur"))
