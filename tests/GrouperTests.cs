@@ -59,17 +59,30 @@ public class GrouperTests
         Assert.Equal("[[URO1.1*1.0]G1,[URO1.1*0.5]G2,[URO1.1]]", r.GetMFZOString());
         Assert.Equal("BP|BP|||1|1||0|", S(g.Group(F("10001", "ZH", "20250310", "A00"))));
         Assert.Equal("BP|BP|URO1|GER|1|1||0|", S(g.Group(F("10001", "ZH", "20250310", "Z74.1", "N20.0"))));
+        Assert.Equal("PSY1|PSY1|PSY1||0|0||0|", S(G("P_2025").Group(F("10001", "ZH", "20250310", "F32.1"))));
+        Assert.Equal("RNEU|RNEU|RNEU||0|0||0|", S(G("R_2025").Group(F("10001", "ZH", "20250310", "I63.0"))));
+    }
+
+    [Fact]
+    public void SpitallisteAndLaControl()
+    {
+        var g = G();
         Assert.Equal("HER1|HER1|HER1||1|2|HER1|0|", S(g.Group(F("10001", "ZH", "20250310", "I21.0"))));
         Assert.Equal("HER1|HER1|HER1||1|1||0|", S(g.Group(F("10001", "ZH", "20250810", "I21.0"))));
         Assert.Equal("URO1.1|URO1.1|URO1.1,URO1||2|2|URO1|0|", S(g.Group(F("10002", "ZH", "20250310", "N20.0", "b 60.51"))));
         Assert.Equal("URO1|URO1|URO1||3|0||0|", S(g.Group(F("99999", "ZH", "20250310", "N20.0"))));
         Assert.Equal("URO1|URO1|URO1||0|0||0|", S(G(sl: false).Group(F("10001", "ZH", "20250310", "N20.0"))));
+    }
+
+    [Fact]
+    public void ErrorCodes()
+    {
+        var g = G();
         Assert.Equal("||||1|0||e9|", S(g.Group(F("10001", "ZH", "20250310"))));
-        r = g.Group(F("10001", "ZH", ""));
+        var r = g.Group(F("10001", "ZH", ""));
         Assert.Equal(("e9", "e8,e9"), (r.GetErrorCode(), J(r.errorcode.Select(e => e.GetCode()).Order())));
         Assert.Equal("e8", g.Group(F("10001", "ZH", "20251340", "N20.0")).GetErrorCode());
-        Assert.Equal("PSY1|PSY1|PSY1||0|0||0|", S(G("P_2025").Group(F("10001", "ZH", "20250310", "F32.1"))));
-        Assert.Equal("RNEU|RNEU|RNEU||0|0||0|", S(G("R_2025").Group(F("10001", "ZH", "20250310", "I63.0"))));
+        Assert.Equal("w1", g.Group(F("10001", "ZH", "20240310", "N20.0")).GetErrorCode());
     }
 
     [Fact]
@@ -116,10 +129,6 @@ public class GrouperTests
             Spitalliste.FromScm("(\"10003,8000,Zuerich,0,ZH,2025,BP,HER1\")", "SL9", 2025));
         var r = g.Group(f);
         Assert.Equal(("HER1|HER1|HER1||1|1||0|", "SL9"), (S(r), J(r.spitallisten)));
-        Assert.Equal(("BP", "HER1|0107-3112"), (new LA("BP").GetShortString(),
-            new LA("HER1", new DateOnly(2025, 7, 1), new DateOnly(2025, 12, 31)).GetShortString()));
-        r.AddPoints("G1", "X", 1.0); r.AddPoints("G1", "X", 0.5); r.SumPoints("G2", "X", 0.5); r.SumPoints("G2", "X", 0.5);
-        Assert.Equal("[[X*1.0]G1,[X*1.0]G2,[]]", r.GetMFZOString());
     }
 
     [Fact]
@@ -159,7 +168,7 @@ public class GrouperTests
         Assert.Contains("NEW", c.FindDefinition(Bereich.Akutsomatik, 2025, "").scmSource);
         var zip = Path.Combine(Directory.CreateTempSubdirectory().FullName, "defs.zip");
         ZipFile.CreateFromDirectory(dir, zip);
-        var g = Grouper.Create(new GrouperLicense("T", 2025, GrouperLicenseType.Interne_Lizenz, All), Configurator.Create());
+        var g = Grouper.Create(new GrouperLicense("T", 2025, GrouperLicenseType.Entwicklerlizenz, All), Configurator.Create());
         g.SetDefdir(zip);
         g.SetSldir(zip);
         g.SetRelease("A_2025");
@@ -182,5 +191,15 @@ public class GrouperTests
         g.SetDefdir(Defs);
         Assert.Equal("License not valid for grouper 1", Assert.ThrowsAny<Exception>(() => g.SetRelease("A_2025")).Message);
         Assert.Equal("License not valid for grouper 1", Assert.ThrowsAny<Exception>(() => g.Group(new Falldaten())).Message);
+    }
+
+    [Fact]
+    public void ResultAndLaRules()
+    {
+        var r = new Result("1", 0);
+        Assert.Equal(("BP", "HER1|0107-3112"), (new LA("BP").GetShortString(),
+            new LA("HER1", new DateOnly(2025, 7, 1), new DateOnly(2025, 12, 31)).GetShortString()));
+        r.mfzo.Add("X"); r.AddPoints("G1", "X", 1.0); r.AddPoints("G1", "X", 0.5); r.SumPoints("G2", "X", 0.5); r.SumPoints("G2", "X", 0.5);
+        Assert.Equal("[[X*1.0]G1,[X*1.0]G2,[X]]", r.GetMFZOString());
     }
 }
