@@ -35,3 +35,4 @@
 (define (assq key alist) (assoc-with eq? key alist))
 (define (assv key alist) (assoc-with eqv? key alist))
 (define (list->vector l) (apply vector l))
+(define (list-tail l k) (if (> k 0) (list-tail (cdr l) (- k 1)) l))
