@@ -15,6 +15,7 @@ internal class TorvirenGrouperCli {
         if (Console.IsOutputRedirected) Console.OutputEncoding = Encoding.UTF8;
 
         var t = new Scheme();
+        t.Bind("file-bytes", new PrimitiveFileBytes());
         string baseDir = AppContext.BaseDirectory;
         string scriptFile = "run-grouper.scm";
         object value = Value.NIL;

@@ -36,3 +36,6 @@
 (define (assv key alist) (assoc-with eqv? key alist))
 (define (list->vector l) (apply vector l))
 (define (list-tail l k) (if (> k 0) (list-tail (cdr l) (- k 1)) l))
+(define (sort l less?)
+  (define (ins x s) (if (or (null? s) (less? x (car s))) (cons x s) (cons (car s) (ins x (cdr s)))))
+  (let loop ((l l) (s '())) (if (null? l) s (loop (cdr l) (ins (car l) s)))))
