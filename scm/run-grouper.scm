@@ -24,10 +24,10 @@
     (set! written (cons name written))))
 (define out (if (opt "--filter-sl") (filter (lambda (x) (member (rget (cdr x) "slst") '("1" "2"))) res) res))
 (for-each (lambda (g) (prog "#write " (length (cdr g)))
-            (save (string-append "torviren-results" (if (null? split) "" "_") (car g) "." fmt)
+            (save (string-append "torviren-results" (if (string=? (car g) "") "" "_") (car g) "." fmt)
                   (list (cons "torviren" (cons head (map (lambda (x) (row (car x) (cdr x))) (cdr g)))))))
-          (groups (lambda (x) (sval (car x))) out))
-(define (tally l) (cons '("torviren" "faelle") (map (lambda (g) (list (car g) (length (cdr g)))) (sort (groups (lambda (x) (rget (cdr x) "torviren")) l) (lambda (a b) (string<? (car a) (car b)))))))
+          (if (null? out) '(("")) (groups (lambda (x) (sval (car x))) out)))
+(define (tally l) (cons '("torviren" "faelle") (map (lambda (g) (list (car g) (length (cdr g)))) (sort (groups (lambda (x) (rget (cdr x) "torviren")) (filter (lambda (x) (not (e-code? (cdr x)))) l)) (lambda (a b) (string<? (car a) (car b)))))))
 (unless (string=? gaf "ohne")
   (save "torviren-gaf.xlsx"
         (cons (cons "GAF" (tally out))
