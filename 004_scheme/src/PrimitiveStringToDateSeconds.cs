@@ -8,12 +8,14 @@ namespace scheme {
 
         public override string Info()
         {
-            return "(" + Name() + " ...): not written yet";
+            return "(" + Name() + " s): seconds since 1970-01-01 of the yyyymmdd[hh] or dd.mm.yyyy date s, else #f";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
         {
-            throw new SchemeError("string->date-seconds: not written yet", Array.Empty<object>());
+            CheckArgs(pos, arguments, 1, 1);
+            TimeSpan? t = Io.Date(arguments[0]);
+            return t.HasValue ? (long)t.Value.TotalSeconds : Value.F;
         }
     }
 }
