@@ -67,8 +67,8 @@ namespace scheme {
 		      data.output = vm.Execute(lambda);
 		    }
 		    catch (Exception e) {
-		      // Kept as the result and raised once every task has ended.
-		      data.output = e;
+		      Console.WriteLine(e.Message);
+		      Console.WriteLine(e.StackTrace);
 		    }
                     return;
                   },
@@ -78,11 +78,11 @@ namespace scheme {
               object[] vals = new object[lst.Length()];
               for (int i = 0; i < tasks.Length; ++i) {
                 if (tasks[i].AsyncState is CustomData data)
-                  vals[i] = data.output is Exception e ? throw new SchemeError("~a", new object[] { e.Message.ToCharArray() }) : data.output;
+                  vals[i] = data.output;
               }
               return Pair.List(vals);
             }
-            catch (Exception e) when (e is not SchemeError) {
+            catch (Exception) {
               return Value.F;
             }
         }
