@@ -162,7 +162,10 @@ namespace scheme {
                 }
             } catch (Exception e) {
                 SchemeError error = e as SchemeError ?? new SchemeError("~a", new object[] { e.Message.ToCharArray() });
-                error.stack.Add(FrameText(fn, instr));
+                // A failing non-tail call has its own return address on top: that frame names it.
+                var top = stack.LastOrDefault(o => o is Frame) as Frame;
+                if (top == null || top.code != code || top.pc != pc)
+                    error.stack.Add(FrameText(fn, instr));
                 for (int i = stack.Count - 1; i >= 0; --i)
                     if (stack[i] is Frame ret && ret.pc > 0)
                         error.stack.Add(FrameText(ret.fn, ret.code[ret.pc - 1]));
