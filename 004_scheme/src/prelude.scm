@@ -33,7 +33,6 @@
         (else (assoc-with same? key (cdr alist)))))
 (define (assoc key alist) (assoc-with equal? key alist))
 (define (assq key alist) (assoc-with eq? key alist))
-(define (assv key alist) (assoc-with eqv? key alist))
 (define (list->vector l) (apply vector l))
 (define (list-tail l k) (if (> k 0) (list-tail (cdr l) (- k 1)) l))
 (define (sort l less?)
