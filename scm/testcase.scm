@@ -1,7 +1,7 @@
 (import (torviren grouper) (torviren cli))
 (define tc (opt "--testcase"))
 (if tc
-    (let* ((f (read-all (file->string tc))) (g (lambda (k) (let ((e (assq k f))) (if e (cdr e) (error "testcase without" k tc)))))
+    (let* ((f (tv-data (file->string tc))) (g (lambda (k) (let ((e (assq k f))) (if e (cdr e) (error "testcase without" k tc)))))
            (exp (let ((x (g 'expect))) (if (and (pair? x) (pair? (car x)) (pair? (caar x))) (car x) x))))
       (set! release (car (g 'release)))
       (set! opts (cons (cons "--wohnkanton" (let ((k (car (g 'kanton)))) (and (> (string-length k) 0) k))) opts))

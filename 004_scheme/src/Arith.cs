@@ -27,14 +27,7 @@ namespace scheme {
         }
 
         // #t when every neighbouring pair of arguments is in the order test accepts.
-        public static object Chain(string who, object[] args, Func<int, bool> test)
-        {
-            for (int i = 0; i < args.Length; ++i)
-                Num(args[i], who);
-            for (int i = 0; i + 1 < args.Length; ++i)
-                if (!test(Compare(args[i], args[i + 1])))
-                    return false;
-            return true;
-        }
+        public static object Chain(string who, object[] args, Func<int, bool> test) =>
+            PrimHelp.Chain(args, o => Num(o, who), Compare, test);
     }
 }

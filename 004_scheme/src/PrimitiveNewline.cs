@@ -21,7 +21,7 @@ namespace scheme {
         public override object Apply(SourcePos pos, object[] arguments)
         {
             CheckArgs(pos, arguments, 0, 1);
-            Value.AsOutputPort(arguments.Length > 0 ? arguments[0] : globals.Resolve("*output-port*")).WriteLine();
+            Io.Out(globals, arguments, 0).WriteLine();
             return new Values();
         }
     }

@@ -21,8 +21,7 @@ namespace scheme {
         public override object Apply(SourcePos pos, object[] arguments)
         {
             CheckArgs(pos, arguments, 1, 2);
-            var port = Value.AsOutputPort(arguments.Length > 1 ? arguments[1] : globals.Resolve("*output-port*"));
-            port.Write(Printer.Print(arguments[0], true));
+            Io.Out(globals, arguments, 1).Write(Printer.Print(arguments[0], true));
             return new Values();
         }
     }
