@@ -21,8 +21,6 @@ namespace scheme {
             this.globals = globals;
         }
 
-        public Globals Globals => globals;
-
         public void Bind(string name, object value)
         {
             globals.Bind(name, value);

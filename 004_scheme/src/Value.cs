@@ -11,7 +11,6 @@ namespace scheme {
 
         public static bool IsNil(object o) => ReferenceEquals(o, NIL);
         public static bool IsPair(object o) => o is Pair && !ReferenceEquals(o, NIL);
-        public static bool IsList(object o) => o is Pair;
         public static bool IsTrue(object o) => !(o is bool b) || b;
         public static bool IsBoolean(object o) => o is bool;
         public static bool IsString(object o) => o is char[];
@@ -23,7 +22,6 @@ namespace scheme {
         public static bool IsVector(object o) => o is object[];
         public static bool IsLambda(object o) => o is Lambda;
         public static bool IsPrimitive(object o) => o is Primitive;
-        public static bool IsProcedure(object o) => o is Lambda || o is Primitive;
         public static bool IsNativeValue(object o) => o is NativeValue;
         public static bool IsInputPort(object o) => o is TextStream;
         public static bool IsOutputPort(object o) => o is TextWriter;
