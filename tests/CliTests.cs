@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System.IO.Compression;
 using ClosedXML.Excel;
+using torviren;
 using Xunit;
 
 namespace tests;
@@ -18,10 +19,24 @@ public class CliTests
         return d;
     }
 
-    static (int code, string o, string e, string dir) Run(string input, params string[] args)
+    // An application-data folder whose torviren/license.txt holds the licence, none for null.
+    static string AppData(GrouperLicense lic)
+    {
+        var d = Directory.CreateTempSubdirectory("appdata").FullName;
+        if (lic != null)
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(d, "torviren")).FullName, "license.txt"), lic.ToString());
+        return d;
+    }
+
+    static readonly string Licensed = AppData(new GrouperLicense("Test", 2030, GrouperLicenseType.Interne_Lizenz, GrouperLicenseModule.Grouper_Akutsomatik));
+
+    static (int code, string o, string e, string dir) Run(string input, params string[] args) => RunWith(Licensed, input, args);
+
+    static (int code, string o, string e, string dir) RunWith(string appData, string input, params string[] args)
     {
         var dir = Directory.CreateTempSubdirectory("cli").FullName;
         var info = new ProcessStartInfo("dotnet") { WorkingDirectory = dir, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+        info.Environment["XDG_CONFIG_HOME"] = appData;
         info.ArgumentList.Add(Path.Combine(Root, "build", "bin", "torvirencli.dll"));
         foreach (var a in args) info.ArgumentList.Add(a);
         using var p = Process.Start(info);
@@ -48,6 +63,20 @@ public class CliTests
             "3;10001;;;;;;;3;0;;e9;;;0;A_2025;A_2025_1_ZH",
             "4;10001;HER1;HER1;HER1;;HER1;;1;1;;;;;0;A_2025;A_2025_1_ZH"),
             File.ReadAllText(Path.Combine(r.dir, "torviren-results.csv")).Replace("\r", ""));
+    }
+
+    [Fact]
+    public void License()
+    {
+        var none = AppData(null);
+        var r = RunWith(none, "", "--release", "A_2025", "--output-dir", "out", Data);
+        Assert.Equal(1, r.code);
+        Assert.StartsWith("Error: check-license: no license file license*.txt in " + Path.Combine(none, "torviren") + "\n", r.e);
+        Assert.Equal(new[] { "log-general.txt" }, Directory.GetFiles(Path.Combine(r.dir, "out")).Select(Path.GetFileName));
+        r = RunWith(AppData(new GrouperLicense("T", 2030, GrouperLicenseType.Interne_Lizenz, GrouperLicenseModule.Grouper_Psychiatrie)), "", "--check-input", "--release", "A_2025", Data);
+        Assert.Equal(1, r.code);
+        Assert.StartsWith("Error: check-license: License not valid for Akutsomatik\n", r.e);
+        Assert.Equal(0, RunWith(none, "", "--analyze-input", Data).code);
     }
 
     [Fact]

@@ -16,6 +16,7 @@ internal class TorvirenGrouperCli {
 
         var t = new Scheme();
         t.Bind("file-bytes", new PrimitiveFileBytes());
+        t.Bind("check-license", new PrimitiveCheckLicense());
         string baseDir = AppContext.BaseDirectory;
         string scriptFile = "run-grouper.scm";
         object value = Value.NIL;

@@ -116,6 +116,7 @@
          (rel-ok (lambda (m) (let ((u (string-find m "_"))) (and (digits? (if u (substring m 0 u) m)) (string=? var (if u (substring m (+ u 1) (string-length m)) ""))))))
          (d (or (and (member (car p) '("A" "P" "R")) (pair? (cdr p)) (digits? (cadr p)) (find-entry defdir lead "-def" rel-ok))
                 (error (string-append "invalid release " release ", no definition in") defdir)))
+         (lic (check-license d))
          (c (find-entry defdir lead "-catalog" rel-ok))
          (sld (map cdr (filter (lambda (o) (equal? (car o) "--sldir")) opts)))
          (sl (cond ((opt "--no-sl") (prog "#sl none") #f)
