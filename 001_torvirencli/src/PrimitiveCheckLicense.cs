@@ -11,7 +11,7 @@ namespace torviren.cli {
 
         public override string Info()
         {
-            return "(" + Name() + " deffile): throws unless the licence allows grouping with the definition";
+            return "(" + Name() + " defsource): throws unless the licence allows grouping with the definition";
         }
 
         public override object Apply(SourcePos pos, object[] arguments)
@@ -21,7 +21,7 @@ namespace torviren.cli {
             string file = Directory.Exists(dir) ? GrouperLicense.GetLicFile(dir) : null;
             if (file == null)
                 throw new SchemeError("no license file license*.txt in ~a", new object[] { dir.ToCharArray() });
-            var def = TorvirenDefinition.Load(new string(Value.AsString(arguments[0])));
+            var def = TorvirenDefinition.FromScm(new string(Value.AsString(arguments[0])));
             new GrouperLicense(file).Check(Version.GetMajor(), def.GetBereich(), def);
             return Value.T;
         }
