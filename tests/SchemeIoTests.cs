@@ -89,7 +89,8 @@ namespace tests {
             foreach (var (code, name) in new[] { ("(open-input-file \"D/no\")", "open-input-file"), ("(file-size \"D/no\")", "file-size"),
                 ("(load \"D/no.scm\")", "load"), ("(delete-file \"D/no\")", "delete-file"), ("(copy-directory \"D/no\" \"D/x\")", "copy-directory"),
                 ("(read-char 5)", "read-char"), ("(base-name 1)", "base-name"), ("(sha1-hash 5)", "sha1-hash"),
-                ("(make-instruction 'NOPE)", "make-instruction"), ("(string->date-days 2025)", "string->date-days"), ("(format 1 \"x\")", "format") })
+                ("(make-instruction 'NOPE)", "make-instruction"), ("(string->date-days 2025)", "string->date-days"), ("(format 1 \"x\")", "format"),
+                ("(run-parallel (lambda (x) (car x)) '((1) 2))", "run-parallel") })
                 Assert.StartsWith(name + ":", Assert.Throws<SchemeError>(() => E(code)).Message);
         }
     }

@@ -7,6 +7,7 @@ namespace scheme {
     {
       public object input = Value.NIL;
       public object output = Value.NIL;
+      public Exception error;
     }
 
     public class PrimitiveRunParallel : Primitive
@@ -67,8 +68,8 @@ namespace scheme {
 		      data.output = vm.Execute(lambda);
 		    }
 		    catch (Exception e) {
-		      Console.WriteLine(e.Message);
-		      Console.WriteLine(e.StackTrace);
+		      // Kept and raised once every task has ended.
+		      data.error = e;
 		    }
                     return;
                   },
@@ -78,12 +79,12 @@ namespace scheme {
               object[] vals = new object[lst.Length()];
               for (int i = 0; i < tasks.Length; ++i) {
                 if (tasks[i].AsyncState is CustomData data)
-                  vals[i] = data.output;
+                  vals[i] = data.error == null ? data.output : throw data.error;
               }
               return Pair.List(vals);
             }
-            catch (Exception) {
-              return Value.F;
+            catch (Exception e) when (!(e is SchemeError)) {
+              throw new SchemeError("~a", new object[] { e.Message.ToCharArray() });
             }
         }
     }
