@@ -127,6 +127,10 @@ public class CliTests
         Assert.Equal(3, ZipFile.OpenRead(Path.Combine(r.dir, "torviren-A_2025.zip")).Entries.Count);
         r = Run("", "--release", "A_2025", "--split", "kanton+wohnkanton", "--no-sl", Path.Combine(Data, "cases.csv"));
         Assert.Equal("ZH_ZH none_ZH none_none", string.Join(" ", Directory.GetFiles(r.dir).Select(f => Path.GetFileName(f)[17..^4]).Order(StringComparer.Ordinal)));
+        var sl = Directory.CreateTempSubdirectory("sl").FullName;
+        File.Copy(Path.Combine(Root, "data", "defs", "A_2025_1_ZH-sl.scm"), Path.Combine(sl, "A_2025_2_ZH-sl.scm"));
+        File.WriteAllText(Path.Combine(sl, "A_2025_ZH-sl.scm"), "(\"10001,8091,Zuerich,0,ZH,2025,BP\")");
+        Assert.Contains("#sl file A_2025_2_ZH-sl.scm\n", Run("", "--check-input", "--release", "A_2025", "--sldir", sl, Data).o);
         foreach (var (a, msg) in new[] { ("--split name+foo", "unknown split field \"foo\""), ("--fmt pdf", "bad value for \"--fmt\" \"pdf\""),
             ("--release A_2099", "invalid release A_2099"), ("--bogus", "unknown option") })
         {

@@ -163,6 +163,7 @@ public class GrouperTests
         using (var gz = new GZipStream(File.Create(Path.Combine(dir, "A_2025_10-def.dat")), CompressionLevel.Fastest))
             gz.Write(Encoding.UTF8.GetBytes(Def("NEW")));
         File.WriteAllText(Path.Combine(dir, "A_2025_9_BE-sl.scm"), "(\"1,,,0,BE,2025,NEW\")");
+        File.WriteAllText(Path.Combine(dir, "A_2025_BE-sl.scm"), "(\"1,,,0,BE,2025,OLD\")");
         var c = Configurator.Create();
         c.WithDefinitionsDir(dir);
         Assert.Contains("NEW", c.FindDefinition(Bereich.Akutsomatik, 2025, "").scmSource);

@@ -292,9 +292,9 @@ public class Configurator
             }
         }
         // Example: A_2024_12_x-def becomes A_2024_12_x, with parts A, 2024, 12, x, and the last
-        // number 12 is returned; A_2024_ZH-sl yields 2024, the year.
+        // number 12 is returned; prefix and year are not versions, so A_2024_ZH-sl yields 0.
         string[] parts = v.Split('_');
-        for (int i = parts.Length - 1; i >= 0; i--)
+        for (int i = parts.Length - 1; i >= 2; i--)
         {
             if (int.TryParse(parts[i], out int n))
             {

@@ -237,9 +237,8 @@ public class Grouper
         // jahr 2025 and variante "PSYCH-V8.0"; only a two-part id such as "A_2025" has an empty
         // variante.
         Required(release, nameof(release));
-        this.release = release;
         var parts = release.Split('_');
-        this.bereich = BereichOf(release, parts);
+        Bereich b = BereichOf(release, parts);
         // parts always has at least one element, so BereichOf can read parts[0]; an unknown prefix
         // or a non-numeric year throws InvalidOperationException.
         if (parts.Length < 2 || !int.TryParse(parts[1], out int jahr))
@@ -251,18 +250,21 @@ public class Grouper
         Sources? s = releaseCache.Get(release);
         if (s is null)
         {
-            var d = configurator.FindDefinition(bereich!.Value, jahr, variante);
+            var d = configurator.FindDefinition(b, jahr, variante);
             if (d is null)
                 throw new InvalidOperationException(
                     "Invalid release " + release + ", no def found");
             // A Spitalliste is looked up only when there is no variante; otherwise an empty
             // Spitalliste supplies the sources and version.
             var sl = variante == ""
-                ? configurator.FindSpitallisten(bereich!.Value, jahr, "")
+                ? configurator.FindSpitallisten(b, jahr, "")
                 : new Spitalliste();
             s = new Sources(d, d.scmSource, sl.scmSource, SlVersionOf(sl));
             releaseCache.Put(release, s);
         }
+        // Release and Bereich change only once the release is resolved, together with def.
+        this.release = release;
+        this.bereich = b;
         this.def = s.Def;
         this.defScm = s.DefScm;
         this.slScm = s.SlScm;

@@ -102,7 +102,7 @@
     (if (null? fs) best
         (let* ((s (cut (base-name (car fs)) 4)) (i (string-length lead)) (j (- (string-length s) (string-length tail)))
                (v (and (string-starts-with? s lead) (string-ends-with? s tail) (> j i) (ok (substring s i j))
-                       (let l ((p (reverse (string-split (substring s 0 j) "_")))) (cond ((null? p) 0) ((digits? (car p)) (string->number (car p))) (else (l (cdr p))))))))
+                       (let l ((p (reverse (string-split (substring s i j) "_")))) (cond ((null? p) 0) ((digits? (car p)) (string->number (car p))) (else (l (cdr p))))))))
           (if (and v (> v bv)) (loop (cdr fs) (car fs) v) (loop (cdr fs) best bv))))))
 (define (sl-ok m)
   (let ((p (reverse (string-split m "_"))))
