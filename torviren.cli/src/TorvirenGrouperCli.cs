@@ -14,12 +14,12 @@ internal class TorvirenGrouperCli {
     private static void Main(string[] args) {
         if (Console.IsOutputRedirected) Console.OutputEncoding = Encoding.UTF8;
 
-        var t = new Scheme();
-        t.Bind("file-bytes", new PrimitiveFileBytes());
-        t.Bind("check-license", new PrimitiveCheckLicense());
+        var scheme = new Scheme();
+        scheme.Bind("file-bytes", new PrimitiveFileBytes());
+        scheme.Bind("check-license", new PrimitiveCheckLicense());
         string baseDir = AppContext.BaseDirectory;
         string scriptFile = "run-grouper.scm";
-        object value = Value.NIL;
+        object scriptArguments = Value.NIL;
         string outputDir = null; // --output-dir oder --output
         // The loop runs backward so that consing each argument onto the front keeps the list in
         // original order. It also means the earliest mode flag wins, since it is seen last:
@@ -40,15 +40,15 @@ internal class TorvirenGrouperCli {
                 // A trailing --output-dir with no value leaves outputDir null.
                 if (i + 1 < args.Length) outputDir = args[i + 1];
             }
-            value = new Pair(args[i].ToCharArray(), value);
+            scriptArguments = new Pair(args[i].ToCharArray(), scriptArguments);
         }
         // Scripts are looked up in a scm folder beside the application folder.
         var script = Path.GetFullPath(Path.Join(baseDir, "..", "scm", scriptFile));
-        t.Bind("script-name", script.ToCharArray());
-        t.Bind("script-arguments", value);
+        scheme.Bind("script-name", script.ToCharArray());
+        scheme.Bind("script-arguments", scriptArguments);
         int exitCode = 0;
         try {
-            var result = t.EvalFile(script);
+            var result = scheme.EvalFile(script);
             // A non-integer result leaves the exit code at 0.
             if (Value.IsInteger(result)) exitCode = (int)Value.AsInteger(result);
         } catch (Exception e) {
