@@ -56,16 +56,16 @@ public class Configurator
     public virtual TorvirenDefinition FindDefinition(Bereich bereich, int year, string suffix)
     {
         // The result array holds the matched stem at index 0 and the file content at index 1.
-        string[] e = FindEntryNamed(defSource, b =>
-            MatchRelease(b, bereich, year, suffix, "-def"));
+        string[] e = FindEntryNamed(defSource, stem =>
+            MatchRelease(stem, bereich, year, suffix, "-def"));
         return e == null ? null : TorvirenDefinition.FromScm(e[1]);
     }
 
     /// <summary>Katalog zum Bereich, Jahr und Suffix als Text; leer, wenn nicht gefunden.</summary>
     public string FindCatalog(Bereich bereich, int year, string suffix)
     {
-        string[] e = FindEntryNamed(defSource, b =>
-            MatchRelease(b, bereich, year, suffix, "-catalog"));
+        string[] e = FindEntryNamed(defSource, stem =>
+            MatchRelease(stem, bereich, year, suffix, "-catalog"));
         return e == null ? "" : e[1];
     }
 
@@ -76,8 +76,8 @@ public class Configurator
         {
             // Each source is searched on its own, so a newer version in a later source never beats
             // a match in an earlier one.
-            string[] e = FindEntryNamed(src, b =>
-                MatchSl(b, bereich, year, kanton));
+            string[] e = FindEntryNamed(src, stem =>
+                MatchSl(stem, bereich, year, kanton));
             if (e != null)
             {
                 // The stem is passed without its -sl ending, for example A_2024_3_ZH.
@@ -87,34 +87,34 @@ public class Configurator
         return new Spitalliste();
     }
 
-    private static bool MatchRelease(string b, Bereich bereich, int year, string suffix, string tail)
+    private static bool MatchRelease(string stem, Bereich bereich, int year, string suffix, string tail)
     {
         string lead = Prefix(bereich) + "_" + year + "_";
-        if (!b.EndsWith(tail) || !b.StartsWith(lead))
+        if (!stem.EndsWith(tail) || !stem.StartsWith(lead))
         {
             return false;
         }
         // Example: prefix A, year 2024, tail -def and stem A_2024_12_x-def give lead A_2024_, rel
         // 12_x, release 12 and suffix x; A_2024_12-def matches only a null or empty suffix.
-        string rel = b.Substring(lead.Length, b.Length - lead.Length - tail.Length);
-        int u = rel.IndexOf('_');
-        string relName = u < 0 ? rel : rel.Substring(0, u);
+        string rel = stem.Substring(lead.Length, stem.Length - lead.Length - tail.Length);
+        int underscore = rel.IndexOf('_');
+        string relName = underscore < 0 ? rel : rel.Substring(0, underscore);
         // Everything after the first underscore is the suffix, so a suffix may itself contain
         // underscores.
-        string suf = u < 0 ? "" : rel.Substring(u + 1);
+        string suf = underscore < 0 ? "" : rel.Substring(underscore + 1);
         return IsDigits(relName) && suf == (suffix ?? "");
     }
 
-    private static bool MatchSl(string b, Bereich bereich, int year, string kanton)
+    private static bool MatchSl(string stem, Bereich bereich, int year, string kanton)
     {
         string lead = Prefix(bereich) + "_" + year + "_";
-        if (!b.EndsWith("-sl") || !b.StartsWith(lead))
+        if (!stem.EndsWith("-sl") || !stem.StartsWith(lead))
         {
             return false;
         }
         // Accepts A_2024_ZH-sl and A_2024_3_ZH-sl; three or more parts, or a first part that is
         // not all digits, are rejected.
-        string[] rel = b.Substring(lead.Length, b.Length - lead.Length - "-sl".Length).Split('_');
+        string[] rel = stem.Substring(lead.Length, stem.Length - lead.Length - "-sl".Length).Split('_');
         string kuerzel;
         if (rel.Length == 1)
         {
@@ -210,20 +210,20 @@ public class Configurator
         }
         // Whether to decompress is decided by the winning file's extension, ignoring case.
         bool gz = bestPath.ToLowerInvariant().EndsWith(".dat");
-        using (FileStream fs = File.OpenRead(bestPath))
-        using (Stream si = gz ? new GZipStream(fs, CompressionMode.Decompress) : (Stream)fs)
+        using (FileStream file = File.OpenRead(bestPath))
+        using (Stream stream = gz ? new GZipStream(file, CompressionMode.Decompress) : file)
         {
-            return new[] { bestBase, ReadAll(si) };
+            return new[] { bestBase, ReadAll(stream) };
         }
     }
 
     private static string[] ScanZip(string zip, Func<string, bool> match)
     {
-        using (ZipArchive za = ZipFile.OpenRead(zip))
+        using (ZipArchive archive = ZipFile.OpenRead(zip))
         {
             ZipArchiveEntry best = null;
             string bestBase = null;
-            foreach (ZipArchiveEntry e in za.Entries)
+            foreach (ZipArchiveEntry e in archive.Entries)
             {
                 // Entries with an empty Name are directory entries; Name drops the folder path, so
                 // files in subfolders match by file name alone.
@@ -249,10 +249,10 @@ public class Configurator
             bool gz = best.Name.ToLowerInvariant().EndsWith(".dat");
             // Reading stays inside the archive's using block because entry streams only work while
             // the archive is open.
-            using (Stream si0 = best.Open())
-            using (Stream si = gz ? new GZipStream(si0, CompressionMode.Decompress) : si0)
+            using (Stream entryStream = best.Open())
+            using (Stream stream = gz ? new GZipStream(entryStream, CompressionMode.Decompress) : entryStream)
             {
-                return new[] { bestBase, ReadAll(si) };
+                return new[] { bestBase, ReadAll(stream) };
             }
         }
     }
@@ -271,19 +271,19 @@ public class Configurator
     }
 
     // Stamm ohne End-Suffix ("-def"/"-sl"/"-catalog") zurueck.
-    private static string Stem(string b, string suffix)
+    private static string Stem(string name, string suffix)
     {
-        return b.EndsWith(suffix) ? b.Substring(0, b.Length - suffix.Length) : b;
+        return name.EndsWith(suffix) ? name.Substring(0, name.Length - suffix.Length) : name;
     }
 
     // Letzter numerischer Teil des Stammes als Versionszahl, -1 bei null, 0 ohne Zahl.
-    private static int Version(string b)
+    private static int Version(string stem)
     {
-        if (b == null)
+        if (stem == null)
         {
             return -1;
         }
-        string v = b;
+        string v = stem;
         foreach (string tail in new[] { "-def", "-sl", "-catalog" })
         {
             if (v.EndsWith(tail))

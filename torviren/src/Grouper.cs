@@ -353,10 +353,10 @@ public class Grouper
         // Rows are matched by scope, so rows registered for "A_2026_GROUPER" also apply to any
         // other 2026 acute-care defVersion.
         if (def is null ||
-            !customSls.TryGetValue(ScopeOf(def.defVersion), out var oe))
+            !customSls.TryGetValue(ScopeOf(def.defVersion), out var rows))
             return new List<string>();
         // Returns a fresh list, so callers cannot alter the stored rows.
-        return oe.Values();
+        return rows.Values();
     }
 
     /// <summary>Bereich_Jahr of a defVersion.</summary>
@@ -432,17 +432,17 @@ public class Grouper
         var sb = new StringBuilder(key)
             .Append(',')
             .Append(jahr);
-        foreach (string short_ in shortSplgs)
-            sb.Append(',').Append(short_);
+        foreach (string splg in shortSplgs)
+            sb.Append(',').Append(splg);
 
         // The scope is built from the parsed year, so it matches ScopeOf only when the year is
         // written in its plain form such as "2026".
         string scope = parts[0] + "_" + jahr.ToString();
-        if (!customSls.TryGetValue(scope, out var oe))
-            customSls[scope] = oe = new OrderedEntries();
+        if (!customSls.TryGetValue(scope, out var rows))
+            customSls[scope] = rows = new OrderedEntries();
         // Re-adding the same hospital replaces its row but keeps its original position, so the
         // config key stays stable.
-        oe.Put(key, sb.ToString());
+        rows.Put(key, sb.ToString());
 
         // a registration into the live config's scope marks it stale
         if (def is not null && scope == ScopeOf(def.defVersion))
@@ -674,13 +674,13 @@ public class Grouper
     /// <summary>Renders the Falldaten to the engine's input command list.</summary>
     private static List<string[]> ToCommands(Falldaten f)
     {
-        var o = new List<string[]>();
+        var commands = new List<string[]>();
         // Null or empty values are omitted, so the engine never receives empty scalar fields.
         void Add(string key, string? value)
         {
             if (string.IsNullOrEmpty(value))
                 return;
-            o.Add(new[] { key, value! });
+            commands.Add(new[] { key, value! });
         }
 
         Add("burnr", f.burnr);
@@ -725,14 +725,14 @@ public class Grouper
         if (f.diagnosen != null)
         {
             foreach (var d in Entries(f.diagnosen))
-                o.Add(new[]
+                commands.Add(new[]
                     { "diagnose", Csv(d.code, d.seitigkeit, d.zusatz) });
         }
         if (f.behandlungen != null)
         {
             foreach (var tb in Entries(f.behandlungen))
             {
-                o.Add(new[]
+                commands.Add(new[]
                 {
                     "behandlung",
                     Csv(tb.code, tb.seitigkeit, tb.beginn, tb.ambExt)
@@ -741,7 +741,7 @@ public class Grouper
                 // ties them to that treatment.
                 if (tb.operateure != null)
                     foreach (var op in Entries(tb.operateure))
-                        o.Add(new[]
+                        commands.Add(new[]
                         {
                             "op", Csv(op.gln, op.funktion, op.zulassung)
                         });
@@ -751,12 +751,12 @@ public class Grouper
         if (f.bewegungen != null)
         {
             foreach (var b in Entries(f.bewegungen))
-                o.Add(new[]
+                commands.Add(new[]
                 {
                     "bewegung", Csv(b.beginn, b.ende, b.art, b.burnr)
                 });
         }
-        return o;
+        return commands;
     }
 
     /// <summary>Joins row fields with commas; null → empty field.</summary>

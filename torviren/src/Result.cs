@@ -74,11 +74,11 @@ public class Result
 		foreach(MFZOPoints pts in points) {
 			if (!gln2lgs.ContainsKey(pts.gln)) gln2lgs[pts.gln] = new List<LgPunkt>();
 			var lst = gln2lgs[pts.gln];
-			LgPunkt ex = lst.FirstOrDefault(p => p.lg == pts.lg);
-			if (ex == null) {
+			LgPunkt existing = lst.FirstOrDefault(p => p.lg == pts.lg);
+			if (existing == null) {
 				lst.Add(new LgPunkt(pts.lg, pts.points));
-			} else if (pts.points > ex.punkte) {
-				ex.punkte = pts.points;
+			} else if (pts.points > existing.punkte) {
+				existing.punkte = pts.points;
 			}
 		}
 		foreach(string key in gln2lgs.Keys) {

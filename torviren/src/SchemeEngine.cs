@@ -107,9 +107,8 @@ internal class SchemeEngine
 	{
     scheme.Bind("intmodule-cmds", BuildCommands(commands));
     scheme.Bind("intmodule-cfg", cfg);
-    object events = scheme.Eval(formGroupLog);
     var list = new List<string>();
-    object p = events;
+    object p = scheme.Eval(formGroupLog);
     while (Value.IsPair(p)) { scheme.Pair cell = Value.AsPair(p); list.Add(Str(cell.car)); p = cell.cdr; }
     return list;
 	}

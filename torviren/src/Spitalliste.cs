@@ -31,16 +31,16 @@ public class Spitalliste
 	public static Spitalliste Load(string file)
 	{
 		bool dat = (file.ToLowerInvariant().EndsWith(".dat"));
-		using (FileStream fis = File.OpenRead(file)) {
+		using (FileStream stream = File.OpenRead(file)) {
 		if (!dat) {
-		    using (StreamReader reader = new StreamReader(fis, Encoding.UTF8)) {
+		    using (StreamReader reader = new StreamReader(stream, Encoding.UTF8)) {
 			Spitalliste result = new Spitalliste();
 			result.scmSource = reader.ReadToEnd();
 			return result;
 		    }
 		} else {
-		    using (GZipStream dis = new GZipStream(fis, CompressionMode.Decompress)) {
-			using (StreamReader reader = new StreamReader(dis, Encoding.UTF8)) {
+		    using (GZipStream gzip = new GZipStream(stream, CompressionMode.Decompress)) {
+			using (StreamReader reader = new StreamReader(gzip, Encoding.UTF8)) {
 			    Spitalliste result = new Spitalliste();
 			    result.scmSource = reader.ReadToEnd();
 			    return result;

@@ -32,14 +32,14 @@ public class TorvirenDefinition
 	public static TorvirenDefinition Load(string file)
 	{
 		bool dat = (file.ToLowerInvariant().EndsWith(".dat"));
-		using (FileStream fis = File.OpenRead(file)) {
+		using (FileStream stream = File.OpenRead(file)) {
 		if (!dat) {
-		    using (StreamReader reader = new StreamReader(fis, Encoding.UTF8)) {
+		    using (StreamReader reader = new StreamReader(stream, Encoding.UTF8)) {
 			return TorvirenDefinition.FromScm(reader.ReadToEnd());
 		    }
 		} else {
-		    using (GZipStream dis = new GZipStream(fis, CompressionMode.Decompress)) {
-			using (StreamReader reader = new StreamReader(dis, Encoding.UTF8)) {
+		    using (GZipStream gzip = new GZipStream(stream, CompressionMode.Decompress)) {
+			using (StreamReader reader = new StreamReader(gzip, Encoding.UTF8)) {
 			    return TorvirenDefinition.FromScm(reader.ReadToEnd());
                         }
         	    }
