@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace scheme {
 
-    class CustomData
+    class ParallelItem
     {
       public object input = Value.NIL;
       public object output = Value.NIL;
@@ -54,7 +54,7 @@ namespace scheme {
                     if (obj == null) {
                       return;
                     }
-                    CustomData data = obj as CustomData;
+                    ParallelItem data = obj as ParallelItem;
                     // Each task gets its own VM, sharing only globals.
                     VM vm = new VM(globals);
 		    // Wrapper lambda that pushes the element as a constant and calls fn with one argument.
@@ -73,12 +73,12 @@ namespace scheme {
 		    }
                     return;
                   },
-                  new CustomData() { input = lst.Nth(i), output = Value.NIL });
+                  new ParallelItem() { input = lst.Nth(i), output = Value.NIL });
 
               Task.WaitAll(tasks);
               object[] vals = new object[lst.Length()];
               for (int i = 0; i < tasks.Length; ++i) {
-                if (tasks[i].AsyncState is CustomData data)
+                if (tasks[i].AsyncState is ParallelItem data)
                   vals[i] = data.error == null ? data.output : throw data.error;
               }
               return Pair.List(vals);

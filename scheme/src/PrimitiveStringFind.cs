@@ -17,7 +17,7 @@ namespace scheme {
         {
             CheckArgs(pos, arguments, 2, 3);
 	    string s = new string(Value.AsString(arguments[0]));
-	    string f = new string(Value.AsString(arguments[1]));
+	    string what = new string(Value.AsString(arguments[1]));
 	    var start = 0;
 	    if (arguments.Length == 3)
 	    {
@@ -28,11 +28,11 @@ namespace scheme {
 		}
 	    }
 	    // A start still outside 0..length after adjustment makes IndexOf throw.
-	    var pos2 = s.IndexOf(f, start);
-	    if (pos2 == -1) {
+	    var index = s.IndexOf(what, start);
+	    if (index == -1) {
 		return Value.F;
 	    }
-	    return (long)pos2;
+	    return (long)index;
         }
     }
 

@@ -16,32 +16,27 @@ namespace scheme {
         public override object Apply(SourcePos pos, object[] arguments)
         {
             CheckArgs(pos, arguments, 4, 4);
-            IXLWorksheet ws =
-                (IXLWorksheet)Value.AsNativeValue(arguments[0]).value;
+            IXLWorksheet ws = (IXLWorksheet)Value.AsNativeValue(arguments[0]).value;
             // row and col are ClosedXML cell coordinates, which start at 1.
             int row = (int)Value.AsInteger(arguments[1]);
             int col = (int)Value.AsInteger(arguments[2]);
             Pair lst = Value.AsPair(arguments[3]);
             int count = 0;
-            while ((object)lst != (object)Value.NIL) {
+            while (lst != Value.NIL) {
               object obj = lst.car;
               // Strings and symbols become text, integers and reals stay numeric, anything else is
               // written as its ToString text.
               if (Value.IsString(obj)) {
-                string s = new string(Value.AsString(obj));
-                ws.Cell(row, col).Value = s;
+                ws.Cell(row, col).Value = new string(Value.AsString(obj));
               }
 	      else if (Value.IsSymbol(obj)) {
-                string s = Value.AsSymbol(obj);
-                ws.Cell(row, col).Value = s;
+                ws.Cell(row, col).Value = Value.AsSymbol(obj);
               }
 	      else if (Value.IsInteger(obj)) {
-                long val = Value.AsInteger(obj);
-                ws.Cell(row, col).Value = val;
+                ws.Cell(row, col).Value = Value.AsInteger(obj);
               }
 	      else if (Value.IsReal(obj)) {
-                double val = Value.AsReal(obj);
-                ws.Cell(row, col).Value = val;
+                ws.Cell(row, col).Value = Value.AsReal(obj);
               }
               else {
                 ws.Cell(row, col).Value = obj.ToString();

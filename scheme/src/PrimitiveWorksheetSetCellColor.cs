@@ -2,7 +2,7 @@ using ClosedXML.Excel;
 using System;
 
 namespace scheme {
-    // worksheet-cell-set-color
+    // worksheet-set-cell-color
     // (worksheet-set-cell-color ws row col color): sets the background color of the worksheet cell at row+col
     public class PrimitiveWorksheetSetCellColor : Primitive {
         public override string Name() {

@@ -2,7 +2,7 @@ using ClosedXML.Excel;
 using System;
 
 namespace scheme {
-    // worksheet-cell-set-fontcolor
+    // worksheet-set-cell-fontcolor
     // (worksheet-set-cell-fontcolor ws row col color): sets the font color of the worksheet cell at row+col
     public class PrimitiveWorksheetSetCellFontcolor : Primitive {
         public override string Name() {

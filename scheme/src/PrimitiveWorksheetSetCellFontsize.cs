@@ -17,8 +17,8 @@ namespace scheme {
             IXLWorksheet ws = (IXLWorksheet) Value.AsNativeValue(arguments[0]).value;
             int row = (int) Value.AsInteger(arguments[1]);
             int col = (int) Value.AsInteger(arguments[2]);
-            int fs = (int) Value.AsInteger(arguments[3]);
-            ws.Cell(row,col).Style.Font.FontSize = fs;
+            int fontSize = (int) Value.AsInteger(arguments[3]);
+            ws.Cell(row,col).Style.Font.FontSize = fontSize;
             return new Values();
         }
     }

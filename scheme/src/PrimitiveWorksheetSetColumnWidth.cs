@@ -19,8 +19,8 @@ namespace scheme {
             // Only the exact string "auto" fits the column to its contents; any other string
             // leaves the width unchanged.
             if (Value.IsString(arguments[2])) {
-                string o = new string(Value.AsString(arguments[2]));
-                if (o.Equals("auto")) {
+                string width = new string(Value.AsString(arguments[2]));
+                if (width.Equals("auto")) {
                     ws.Columns(col, col).AdjustToContents();
                 }
             } else {
