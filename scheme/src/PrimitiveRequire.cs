@@ -32,10 +32,10 @@ namespace scheme {
 	    else name = new string(Value.AsString(arguments[0]));
 	      // An already-loaded module returns #f without reloading; #t means this call loaded it.
 	      if (!globals.HasModule(name)) {
-	      string fn = Module.FindModule(globals, name);
+	      string file = Module.FindModule(globals, name);
 	      // A missing file, or one whose evaluation yields #f, is not recorded, so a later require
 	      // retries it.
-	      if (fn != null && !scheme.EvalFile(fn).Equals(Value.F)) {
+	      if (file != null && !scheme.EvalFile(file).Equals(Value.F)) {
 		globals.AddModule(name);
 		// The name is prepended to *modules*, newest first, alongside the HasModule record.
 		globals.Bind("*modules*", new Pair(name, globals.Resolve("*modules*")));
